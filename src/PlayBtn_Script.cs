@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class PlayBtn_Script : MonoBehaviour {
+
+    void PlayAnimation()
+    {
+
+        this.gameObject.GetComponent<Animation>().Play();
+    }
+}
