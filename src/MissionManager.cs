@@ -113,7 +113,7 @@ public class MissionManager : MonoBehaviour
 
 	private void Start()
 	{
-		if (mainScript.gameType == MainScript.GameType.NormalGame)
+		if (mainScript.gameType == GameType.NormalGame)
 		{
 			if (mainScript.EnableTutoruial == 1)
 			{
@@ -329,7 +329,7 @@ public class MissionManager : MonoBehaviour
 
 	public void CheckMission()
 	{
-		if (mainScript.gameType == MainScript.GameType.NormalGame)
+		if (mainScript.gameType == GameType.NormalGame)
 		{
 			switch (CurrentLevelNumber)
 			{
