@@ -1,0 +1,108 @@
+// The rules the jobs rest on, through the game's own classes on the scene's GameManager:
+// ScoreManager's wallet, best score, health bars and counters, MissionManager's resets,
+// PurchaseStoreScript's upgrades and coin deductions, and SimpleJSON's array (job 28).
+using System.IO;
+using SimpleJSON;
+using UnityEngine;
+using Xunit;
+
+public class RulesTests : GameTest
+{
+	static T Manager<T>() where T : Component => Find("GameManager").GetComponent<T>();
+
+	[Fact]
+	public void CoinsGoToTheRunAndTheWalletAndTheBestScoreOnlyRises()
+	{
+		Score.SetCoins(40);
+		Score.CoinsCollected(3);
+		Score.CoinsCollected(2);
+		Assert.Equal(5, Score.Coins);
+		Assert.Equal(45, Score.GetCoins());
+		Score.SaveScores(300);
+		Score.SaveScores(120);
+		Assert.Equal(300, Score.GetScore());
+	}
+
+	[Fact]
+	public void EachHitHidesOneHealthBarFromTheTop()
+	{
+		StartRun();
+		Score.DecreaseHealth(25);
+		Assert.Equal(new[] { true, true, false }, Bars());
+		Score.DecreaseHealth(25);
+		Assert.Equal(new[] { true, false, false }, Bars());
+		Score.DecreaseHealth(25);
+		Assert.Equal(new[] { false, false, false }, Bars());
+		Assert.Equal(0, Score.playerHealth);
+	}
+
+	static bool[] Bars() => new[] { Score.HealthBar1.activeSelf, Score.HealthBar2.activeSelf, Score.HealthBar3.activeSelf };
+
+	[Fact]
+	public void CountersAddWhatIsAssignedAndTheFirstLevelsRewardResetsItsCounters()
+	{
+		Score.TotalJumpOvers = 1;
+		Score.TotalJumpOvers = 19;
+		Score.TotalLetterCount = 3;
+		Score.TotalRollDowns = 2;
+		Score.TotalPowerCollected++;
+		Assert.Equal(20, Score.TotalJumpOvers);
+		Assert.Equal(3, Score.letterInSingleRun);
+		Assert.Equal(1, Score.TotalPowerCollected);
+
+		Score.SetCoins(100);
+		Manager<MissionManager>().ManageMission();
+		Assert.Equal(1, PlayerPrefs.GetInt("CurrentLevel"));
+		Assert.Equal(150, Score.GetCoins());
+		Assert.Equal(0, Score.TotalLetterCount);
+		Assert.Equal(0, Score.TotalRollDowns);
+		Assert.Equal(20, Score.TotalJumpOvers);
+	}
+
+	[Fact]
+	public void UpgradesCostCoinsStopAtLevelFiveAndNeedEnoughCoins()
+	{
+		PurchaseStoreScript store = Manager<PurchaseStoreScript>();
+		Score.SetCoins(1600);
+		Assert.Equal(1, store.DeductCoinsMagnet(store.GetRequiredCoins_Chain(0)));
+		Assert.Equal(1, store.GetMagnetTimeLevel());
+		Assert.Equal(1100, Score.GetCoins());
+		Assert.Equal(0, store.DeductCoinsMagnet(store.GetRequiredCoins_Chain(2)));
+		Assert.Equal(1, store.GetMagnetTimeLevel());
+		Assert.Equal(1100, Score.GetCoins());
+		Assert.Equal(7, store.GetPowerUpTime(store.GetMagnetTimeLevel()));
+
+		PlayerPrefs.SetInt("PogoStick", 5);
+		Assert.Equal(0, store.DeductPogoStick(store.GetRequiredCoins_Shoe(5)));
+		Assert.Equal(5, store.GetPogoStickTimeLevel());
+		Score.SetCoins(2);
+		Assert.Equal(0, store.DeductCoinsCopter(0));
+		Assert.Equal(0, store.GetCopterTimeLevel());
+		Assert.Equal(1, store.DeductCoins(2));
+		Assert.Equal(0, Score.GetCoins());
+	}
+
+	[Fact]
+	public void JsonArrayWritesTextAndBinaryIndexesAndRemoves()
+	{
+		JSONArray array = new JSONArray();
+		JSONArray first = new JSONArray(), second = new JSONArray();
+		array[-1] = first;
+		array.Add("a key arrays ignore", second);
+		Assert.Equal(2, array.Count);
+		Assert.Same(second, array[1]);
+		Assert.IsType<JSONLazyCreator>(array[2]);
+		Assert.Equal("[ [  ], [  ] ]", array.ToString());
+		Assert.Equal("[ \n   [ \n   ], \n   [ \n   ]\n]", array.ToString(""));
+
+		MemoryStream stream = new MemoryStream();
+		array.Serialize(new BinaryWriter(stream));
+		Assert.Equal(new byte[] { 1, 2, 0, 0, 0, 1, 0, 0, 0, 0, 1, 0, 0, 0, 0 }, stream.ToArray());
+
+		Assert.Null(array.Remove(5));
+		Assert.Same(first, array.Remove(0));
+		Assert.Same(first, array.Remove(first));
+		Assert.Equal(1, array.Count);
+		Assert.Same(second, array[0]);
+	}
+}
