@@ -170,7 +170,6 @@ public static class Scene
 		movement.OrnamentMat = new Renderer[3];
 		for (int i = 0; i < 3; i++) movement.OrnamentMat[i] = Go("Ornament" + i, character).AddComponent<MeshRenderer>();
 		movement.useSwipe = true;
-		movement.speed = 20f;
 
 		// ---------------- the bulls ----------------
 		GameObject bull = At(Go("Bull"), 0.6f, 0f, -30f);
