@@ -134,7 +134,7 @@ public static class Commands
 			other.SendMessage(message, selfCollider, SendMessageOptions.DontRequireReceiver);
 	}
 
-	/// <summary>The active objects under a transform with their labels, sprites, sliders and buttons.</summary>
+	/// <summary>The active objects under a transform with their labels, sprites, sliders and buttons, and where world objects are.</summary>
 	public static string Show(Transform t, string indent)
 	{
 		if (!t.gameObject.activeSelf) return "";
@@ -147,6 +147,7 @@ public static class Commands
 		if (slider != null) text.Append(" slider=" + slider.sliderValue.ToString(CultureInfo.InvariantCulture));
 		UIButton button = t.GetComponent<UIButton>();
 		if (button != null) text.Append(button.isEnabled ? " enabled" : " disabled");
+		if (t.root.name != "Anchor") text.Append(" at " + t.position);
 		text.Append('\n');
 		for (int i = 0; i < t.childCount; i++) text.Append(Show(t.GetChild(i), indent + "  "));
 		return text.ToString();

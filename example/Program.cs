@@ -8,6 +8,7 @@ public static class Program
 	{
 		Console.WriteLine(Commands.Help);
 		Commands.Start();
+		Commands.Execute("show Anchor/Game_Menu_HUD");
 		string line;
 		while (!Host.Quit && (line = Console.ReadLine()) != null)
 		{

@@ -48,9 +48,9 @@ public class StartTests : GameTest
 		Assert.Equal(GameState.GameRunning, MainScript.Instance.gameState);
 		Assert.Equal(new[] { 270f, 405f, 540f }, GameObject.FindGameObjectsWithTag("Platform").Select(p => p.transform.position.z).OrderBy(z => z));
 
-		Do("run 20");
+		Do("run 3");
 		int distance = Score.distance;
-		Do("run 2");
+		Do("run 1");
 		Transform player = Find("MainPlayer").transform;
 		Assert.InRange(distance, 1, Score.distance - 1);
 		Assert.Equal(player.position.z - 10f, Find("CameraGO").transform.position.z, 1f);

@@ -151,7 +151,7 @@ namespace UnityEngine
         }
 
         // Each frame: a renderer whose object has OnBecameVisible/OnBecameInvisible gets them when its z enters
-        // [camera z, camera z + farClipPlane] or leaves it.
+        // [camera z, camera z + farClipPlane] or leaves it; an object is first seen after its scripts' Start.
         static readonly Dictionary<Type, bool> watches = new Dictionary<Type, bool>();
         static void Visibility()
         {
@@ -160,7 +160,7 @@ namespace UnityEngine
             float z0 = cam.transform.position.z, z1 = z0 + cam.farClipPlane;
             foreach (var g in all.ToArray())
             {
-                if (!g.activeInHierarchy || !Watched(g)) continue;
+                if (!g.activeInHierarchy || !Watched(g) || g.comps.Exists(c => c is MonoBehaviour mb && mb.live && !mb.started)) continue;
                 var r = g.GetComponent<Renderer>();
                 if (r == null) continue;
                 float z = g.transform.position.z;
