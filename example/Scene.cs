@@ -15,7 +15,7 @@ public static class Scene
 	static GameObject Go(string name, GameObject parent = null, bool active = true, string tag = null, int layer = 0)
 	{
 		GameObject go = new GameObject(name);
-		if (parent != null) go.transform.parent = parent.transform;
+		if (parent != null) go.transform.SetParent(parent.transform, false);
 		if (tag != null) go.tag = tag;
 		go.layer = layer;
 		if (!active) go.SetActive(false);
@@ -104,7 +104,7 @@ public static class Scene
 		Go("GlobalDataAPI").AddComponent<GlobalDataAPI>();
 
 		// ---------------- camera and audio ----------------
-		GameObject cameraGO = At(Go("CameraGO", null, true, "MainCamera"), 0.6f, 8f, -10f);
+		GameObject cameraGO = At(Go("CameraGO", null, true, "MainCamera"), 0.6f, 8f, 190f);
 		cameraGO.AddComponent<Camera>().farClipPlane = 300f;
 		cameraGO.AddComponent<Animation>().AddClip(Anim("CamPaning", 1.75f), "CamPaning");
 		cameraGO.AddComponent<SmoothFollow2CS>().distance = 10f;
@@ -132,7 +132,7 @@ public static class Scene
 		audio.InGameMusic = Clip("GameMusic");
 
 		// ---------------- the player ----------------
-		GameObject player = At(Go("MainPlayer", null, true, "Player"), 0.6f, 0f, 0f);
+		GameObject player = At(Go("MainPlayer", null, true, "Player"), 0.6f, 0f, 200f);
 		player.AddComponent<CharacterController>();
 		player.AddComponent<MeshRenderer>();
 		MovementScript movement = player.AddComponent<MovementScript>();
@@ -172,7 +172,7 @@ public static class Scene
 		movement.useSwipe = true;
 
 		// ---------------- the bulls ----------------
-		GameObject bull = At(Go("Bull"), 0.6f, 0f, -30f);
+		GameObject bull = At(Go("Bull"), 0.6f, 0f, 170f);
 		GameObject bullModel = Go("BullModel", bull);
 		Animation bullAnimation = bullModel.AddComponent<Animation>();
 		bullAnimation.AddClip(Anim("Run", 0.8f), "Run");
@@ -187,18 +187,18 @@ public static class Scene
 		bullBehind.backOffset = 5f;
 		Collide<BoxCollider>(Go("BullCollision", bullModel)).gameObject.AddComponent<BullBehindCollision>();
 		Collide<BoxCollider>(Go("BullRange", bullModel)).gameObject.AddComponent<BullBehindRange>();
-		GameObject tutorialBull = At(Go("TutorialBull", null, true, "TutBull"), 0.6f, 0f, -40f);
+		GameObject tutorialBull = At(Go("TutorialBull", null, true, "TutBull"), 0.6f, 0f, 160f);
 		tutorialBull.AddComponent<BullTutorial>();
-		At(Go("TutorialBullTwo", null, true, "TutBull"), 5f, 0f, -45f);
+		At(Go("TutorialBullTwo", null, true, "TutBull"), 5f, 0f, 155f);
 
 		// ---------------- the road ----------------
 		BuildPrefabs(createScript, pool, roadMat);
 		GameObject intro = At(Go("IntroRoad"), 0f, 0f, 0f);
 		intro.AddComponent<MeshRenderer>();
 		intro.AddComponent<EnvironmentDestroyIntro>();
+		// The runner starts on the intro's last piece, short of the 230 where the distance starts to count.
 		GameObject introEnd = At(Go("IntroRoadEnd"), 0f, 0f, 135f);
 		introEnd.AddComponent<MeshRenderer>();
-		introEnd.AddComponent<EnvironmentDestroyIntro>();
 		createScript.lastPlatform = introEnd;
 		createScript.MovementScriptRef = movement;
 		createScript.ObjectPool = pool;
