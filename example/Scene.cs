@@ -311,7 +311,10 @@ public static class Scene
 		string[] obstacles = { "WideSmallBarrigade", "Drum", "Barrigade", "Cart", "Drum", "Barrigade", "Cart", "Drum", "Barrigade", "Cart" };
 		pool._obstaclePoolArr = new GameObject[obstacles.Length];
 		for (int i = 0; i < obstacles.Length; i++)
+		{
 			pool._obstaclePoolArr[i] = Prop(obstacles[i], poolRoot, "Obstacle", 15, false);
+			Go("End", pool._obstaclePoolArr[i]).AddComponent<DeactivatePattern>(); // once passed, back to the pool
+		}
 		pool._DailyChallengeText = Prop("DailyChallengeLetter", poolRoot, "DailyChallenge", 12, false);
 	}
 
@@ -432,6 +435,7 @@ public static class Scene
 		common.AudioManagerRef = audio;
 		common.purchaseScriptRef = purchase;
 		movement.CommonScriptRef = common;
+		play.CommonScriptRef = common;
 		mainScript.CommonScriptRef = common;
 		mainScript.GamePlayHUD = playHud;
 		mainScript.GameOverHUD = overHud;

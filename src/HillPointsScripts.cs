@@ -32,6 +32,7 @@ public class HillPointsScripts : MonoBehaviour
         count++;
         if (count == 1)
         {
+            PlaceObstaclesAndEnemies();
         }
     }
 

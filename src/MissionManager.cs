@@ -1508,6 +1508,7 @@ public class MissionManager : MonoBehaviour
 		mainScript.LevelProgressionByMission(CurrentLevelNumber);
 		PlayerPrefs.SetInt("CurrentLevel", CurrentLevelNumber + 1);
 		InGameMissionCounter.text = "x" + (CurrentLevelNumber + 1);
+		mainScript.CommonScriptRef.MissionCompleteToken();
 		if (CurrentLevelNumber >= 20)
 		{
 			InGameMissionCounter.text = "x20";

@@ -897,6 +897,20 @@ public class MovementScript : MonoBehaviour
             scoreManager.CoinsCollected(1);             
         }
 
+        if (_collider.gameObject.tag == "DailyChallenge")
+        {
+            indexforDailyCharArray = PlayerPrefs.GetInt("IndexVal") + 1;
+            PlayerPrefs.SetInt("IndexVal", indexforDailyCharArray);
+            if (indexforDailyCharArray == ManageDailyMissionRef.checkArray.Length)
+            {
+                PlayerPrefs.SetInt("DailyChallangeCompletValue", 1);
+                RewardItem = mainScript.DailyChallengeReward();
+            }
+            CommonScriptRef.DailyChallengeToken();
+            TempCollider = _collider.gameObject;
+            Invoke("DeactiveDailyText", 0.01f);
+        }
+
 
 
         //@@ ACHIEVEMENTS

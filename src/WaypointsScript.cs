@@ -79,6 +79,10 @@ public class WaypointsScript : MonoBehaviour
         count = count + 1;
         if (count == 1)
         {
+            if (PlayerPrefs.GetInt("IndexVal") < PlayerPrefs.GetString("ChalangeString").Length && PlayerPrefs.GetInt("DailyChallangeCompletValue") == 0)
+            {
+                poolingScript.PlaceDailyChallenge(new Vector3(_changePlayerPosX[_random.Next(3)], transform.position.y, transform.position.z + DailyChallengeZPosition));
+            }
             foreach (Transform child in Waypoints)
             {
                 if (child.gameObject.name == "CoinJumpPat")
