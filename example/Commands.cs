@@ -33,6 +33,7 @@ public static class Commands
 				Host.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
 				break;
 			case "send":
+				Host.StartPending();
 				Find(words[1]).SendMessage(words[2], words.Length > 3 ? Argument(words[3]) : null);
 				break;
 			case "key":

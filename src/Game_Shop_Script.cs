@@ -142,6 +142,7 @@ public class Game_Shop_Script : MonoBehaviour {
 			PogoStickSliderUpdate (PurchaseScriptRef.GetPogoStickTimeLevel());
 
 		UpdatereviveCoins ();
+		CheckVideoAndYTubeButton ();
 
 		 	if (PlayerPrefs.GetInt ("RestorePowerUP") == 1) {
 			Debug.Log("kefjfejflkjew");

@@ -4,7 +4,8 @@
 //    "friends":[{"id":"2","name":"Bob","score":300},{"id":"3","name":"Cy"}]}
 // (picture and score may be left out). Answered: "me?fields=..." (the fields asked that me has; picture as
 // {"data":{"url":..}}), "me/friends?fields=..." ({"data":[{"id","name"[,"scores":{"data":[{"score":n}]}]}]}) and
-// POST "/me/scores" with form field score (stored in the file). Anything else answers an error.
+// POST "/me/scores" with form field score (stored in the file). Anything else answers an error. Login marks the
+// file "session":true and a later Init logs in again from it, as the SDK restores the session kept on the device.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -38,19 +39,37 @@ namespace Facebook
         // Drops the session (for the host's reset).
         public static void Clear() { graph = null; file = null; }
 
-        public static void Init(InitDelegate onInitComplete, HideUnityDelegate onHideUnity = null, string authResponse = null) =>
+        public static void Init(InitDelegate onInitComplete, HideUnityDelegate onHideUnity = null, string authResponse = null)
+        {
+            if (graph == null && Load() is JsonObject g && (bool?)g["session"] == true) graph = g;
             onInitComplete?.Invoke();
+        }
 
         public static void Login(string scope, FacebookDelegate callback = null)
         {
-            file = UnityEngine.Host.Setting("RUNNER_FB_GRAPH");
-            graph = !string.IsNullOrEmpty(file) && File.Exists(file) ? JsonNode.Parse(File.ReadAllText(file)) as JsonObject : null;
+            graph = Load();
+            if (graph != null) { graph["session"] = true; Save(); }
             callback?.Invoke(graph != null
                 ? new FBResult("{\"is_logged_in\":true,\"user_id\":\"" + UserId + "\",\"access_token\":\"local\"}")
                 : new FBResult("{\"is_logged_in\":false}", "login failed: no Facebook account"));
         }
 
-        public static void Logout() => graph = null;
+        public static void Logout()
+        {
+            if (graph != null) { graph["session"] = false; Save(); }
+            graph = null;
+        }
+
+        static JsonObject Load()
+        {
+            file = UnityEngine.Host.Setting("RUNNER_FB_GRAPH");
+            return !string.IsNullOrEmpty(file) && File.Exists(file) ? JsonNode.Parse(File.ReadAllText(file)) as JsonObject : null;
+        }
+
+        static void Save()
+        {
+            if (File.Exists(file)) File.WriteAllText(file, graph.ToJsonString(new JsonSerializerOptions { WriteIndented = true }));
+        }
 
         public static void API(string query, HttpMethod method, FacebookDelegate callback = null, Dictionary<string, string> formData = null)
         {
@@ -80,7 +99,7 @@ namespace Facebook
             {
                 me["score"] = score;
                 if (me.Parent == null) graph["me"] = me;
-                if (File.Exists(file)) File.WriteAllText(file, graph.ToJsonString(new JsonSerializerOptions { WriteIndented = true }));
+                Save();
                 return new FBResult("{\"success\":true}");
             }
             return new FBResult("", "unsupported request: " + method + " " + query);

@@ -1,5 +1,5 @@
 // The rules the jobs rest on, through the game's own classes on the scene's GameManager:
-// ScoreManager's wallet, best score, health bars and counters, MissionManager's resets,
+// ScoreManager's wallet, best score and counters, MissionManager's resets (the health bars are job 7's),
 // PurchaseStoreScript's upgrades and coin deductions, and SimpleJSON's array (job 28).
 using System.IO;
 using SimpleJSON;
@@ -22,21 +22,6 @@ public class RulesTests : GameTest
 		Score.SaveScores(120);
 		Assert.Equal(300, Score.GetScore());
 	}
-
-	[Fact]
-	public void EachHitHidesOneHealthBarFromTheTop()
-	{
-		StartRun();
-		Score.DecreaseHealth(25);
-		Assert.Equal(new[] { true, true, false }, Bars());
-		Score.DecreaseHealth(25);
-		Assert.Equal(new[] { true, false, false }, Bars());
-		Score.DecreaseHealth(25);
-		Assert.Equal(new[] { false, false, false }, Bars());
-		Assert.Equal(0, Score.playerHealth);
-	}
-
-	static bool[] Bars() => new[] { Score.HealthBar1.activeSelf, Score.HealthBar2.activeSelf, Score.HealthBar3.activeSelf };
 
 	[Fact]
 	public void CountersAddWhatIsAssignedAndTheFirstLevelsRewardResetsItsCounters()

@@ -86,6 +86,12 @@ namespace UnityEngine
             Input.End();
         }
 
+        /// <summary>Start for the scripts made live since the last frame, as Unity runs it before the frame that handles a click.</summary>
+        public static void StartPending()
+        {
+            foreach (var mb in scripts.ToArray()) if (!mb.started && mb.live) { mb.started = true; Message(mb, "Start"); }
+        }
+
         public static void Run(float seconds)
         {
             for (int n = (int)Math.Round(seconds * 60); n > 0 && !Quit; n--) Frame();
