@@ -1,6 +1,6 @@
 // The rules the jobs rest on, through the game's own classes on the scene's GameManager:
-// ScoreManager's wallet, best score and counters, MissionManager's resets (the health bars are job 7's),
-// PurchaseStoreScript's upgrades and coin deductions, and SimpleJSON's array (job 28).
+// ScoreManager's best score and counters, MissionManager's resets (coins and health bars are jobs 5 and 7),
+// PurchaseStoreScript's guard on upgrades (the shop's job 14 buys them), and SimpleJSON's array (job 28).
 using System.IO;
 using SimpleJSON;
 using UnityEngine;
@@ -11,13 +11,8 @@ public class RulesTests : GameTest
 	static T Manager<T>() where T : Component => Find("GameManager").GetComponent<T>();
 
 	[Fact]
-	public void CoinsGoToTheRunAndTheWalletAndTheBestScoreOnlyRises()
+	public void TheBestScoreOnlyRises()
 	{
-		Score.SetCoins(40);
-		Score.CoinsCollected(3);
-		Score.CoinsCollected(2);
-		Assert.Equal(5, Score.Coins);
-		Assert.Equal(45, Score.GetCoins());
 		Score.SaveScores(300);
 		Score.SaveScores(120);
 		Assert.Equal(300, Score.GetScore());
@@ -45,24 +40,13 @@ public class RulesTests : GameTest
 	}
 
 	[Fact]
-	public void UpgradesCostCoinsStopAtLevelFiveAndNeedEnoughCoins()
+	public void UpgradesNeedMoreThanTwoCoinsEvenWhenFreeWhileOtherPurchasesDoNot()
 	{
 		PurchaseStoreScript store = Manager<PurchaseStoreScript>();
-		Score.SetCoins(1600);
-		Assert.Equal(1, store.DeductCoinsMagnet(store.GetRequiredCoins_Chain(0)));
-		Assert.Equal(1, store.GetMagnetTimeLevel());
-		Assert.Equal(1100, Score.GetCoins());
-		Assert.Equal(0, store.DeductCoinsMagnet(store.GetRequiredCoins_Chain(2)));
-		Assert.Equal(1, store.GetMagnetTimeLevel());
-		Assert.Equal(1100, Score.GetCoins());
-		Assert.Equal(7, store.GetPowerUpTime(store.GetMagnetTimeLevel()));
-
-		PlayerPrefs.SetInt("PogoStick", 5);
-		Assert.Equal(0, store.DeductPogoStick(store.GetRequiredCoins_Shoe(5)));
-		Assert.Equal(5, store.GetPogoStickTimeLevel());
 		Score.SetCoins(2);
 		Assert.Equal(0, store.DeductCoinsCopter(0));
-		Assert.Equal(0, store.GetCopterTimeLevel());
+		Assert.Equal(0, store.DeductCoins2X(0));
+		Assert.Equal(0, store.GetCopterTimeLevel() + store.Get2XLevel());
 		Assert.Equal(1, store.DeductCoins(2));
 		Assert.Equal(0, Score.GetCoins());
 	}
