@@ -44,12 +44,9 @@ namespace UnityEngine
         public static int GetInt(string key, int defaultValue = 0) => S.ints.TryGetValue(key, out int v) ? v : defaultValue;
         public static float GetFloat(string key, float defaultValue = 0f) => S.floats.TryGetValue(key, out float v) ? v : defaultValue;
         public static string GetString(string key, string defaultValue = "") => S.strings.TryGetValue(key, out string v) ? v : defaultValue;
-        public static bool HasKey(string key) => S.ints.ContainsKey(key) || S.floats.ContainsKey(key) || S.strings.ContainsKey(key);
         public static void SetInt(string key, int value) { Remove(key); S.ints[key] = value; Save(); }
         public static void SetFloat(string key, float value) { Remove(key); S.floats[key] = value; Save(); }
         public static void SetString(string key, string value) { Remove(key); S.strings[key] = value ?? ""; Save(); }
-        public static void DeleteKey(string key) { Remove(key); Save(); }
-        public static void DeleteAll() { store = new Store(); path = Host.Setting("RUNNER_PREFS"); Save(); }
         static void Remove(string key) { S.ints.Remove(key); S.floats.Remove(key); S.strings.Remove(key); }
 
         public static void Save()
@@ -134,7 +131,6 @@ namespace UnityEngine
         public float speed = 1f;
         public WrapMode wrapMode;
         public float length => clip.length;
-        internal float startTime;
     }
 
     // States are made from the clips the host adds (AddClip, clip); a state asked for by an unknown name gets
@@ -142,7 +138,6 @@ namespace UnityEngine
     public class Animation : Behaviour
     {
         readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
-        AnimationState playing;
         public AnimationClip clip;
 
         public void AddClip(AnimationClip c, string newName) =>
@@ -160,22 +155,8 @@ namespace UnityEngine
 
         public bool Play() => clip != null && Play(clip.name);
         public bool Play(string name) => Play(name, PlayMode.StopSameLayer);
-        public bool Play(string name, PlayMode mode)
-        {
-            playing = this[name];
-            playing.startTime = Time.time;
-            return true;
-        }
+        public bool Play(string name, PlayMode mode) => this[name] != null;
         public void CrossFade(string name) => Play(name);
-        public void Stop() => playing = null;
-
-        // Looping states play until another starts; others for their clip's length at their speed.
-        public bool IsPlaying(string name)
-        {
-            if (playing == null || playing.name != name) return false;
-            if (playing.wrapMode == WrapMode.Loop || playing.wrapMode == WrapMode.PingPong || playing.wrapMode == WrapMode.ClampForever) return true;
-            return Time.time - playing.startTime < playing.length / Math.Max(Math.Abs(playing.speed), 1e-6f);
-        }
     }
 
     public class AudioClip : Object { }
@@ -184,10 +165,8 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public bool mute, loop;
-        public float volume = 1f;
         public bool isPlaying { get; private set; }
         public void Play() => isPlaying = clip != null;
-        public void Stop() => isPlaying = false;
         public void PlayOneShot(AudioClip c) =>
             Debug.Log("PlayOneShot " + (c == null ? "null" : c.name) + (mute || !enabled ? " (muted)" : ""));
     }

@@ -7,14 +7,6 @@ namespace UnityEngine
     public enum KeyCode { None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32, UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276, Menu = 319 }
     public enum RuntimePlatform { IPhonePlayer = 8, Android = 11 }
     public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-
-    public struct Touch
-    {
-        public int fingerId;
-        public Vector2 position, deltaPosition;
-        public TouchPhase phase;
-    }
 
     public static class Time
     {
@@ -22,7 +14,6 @@ namespace UnityEngine
         public static float unscaledDeltaTime { get; internal set; }
         public static float timeScale { get; set; } = 1f;
         public static float time => (float)Host.time;
-        public static float realtimeSinceStartup => (float)Host.realtime;
     }
 
     public static class Application
@@ -50,7 +41,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Host.Print(message?.ToString() ?? "Null");
-        public static void LogWarning(object message) => Log(message);
         public static void LogError(object message) => Log(message);
     }
 
@@ -85,17 +75,7 @@ namespace UnityEngine
 
         public static bool GetMouseButtonDown(int button) => button == 0 && pressed;
         public static bool GetMouseButtonUp(int button) => button == 0 && released;
-        public static bool GetMouseButton(int button) => button == 0 && held;
         public static Vector3 mousePosition => new Vector3(pos.x, pos.y, 0f);
-
-        public static int touchCount => held || released ? 1 : 0;
-        public static Touch GetTouch(int index) => new Touch
-        {
-            position = pos,
-            deltaPosition = pressed ? new Vector2(0f, 0f) : new Vector2(pos.x - lastPos.x, pos.y - lastPos.y),
-            phase = pressed ? TouchPhase.Began : released ? TouchPhase.Ended
-                : pos.x == lastPos.x && pos.y == lastPos.y ? TouchPhase.Stationary : TouchPhase.Moved,
-        };
 
         internal static void Begin()
         {

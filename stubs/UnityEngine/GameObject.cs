@@ -9,7 +9,7 @@ namespace UnityEngine
     public sealed class GameObject : Object
     {
         internal readonly List<Component> comps = new List<Component>();
-        internal bool self = true, asset, keep, visible;
+        internal bool self = true, keep, visible;
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name)
@@ -33,7 +33,7 @@ namespace UnityEngine
         {
             get
             {
-                for (var t = transform; !(t is null); t = t.p) if (!t.gameObject.self || t.gameObject.asset) return false;
+                for (var t = transform; !(t is null); t = t.p) if (!t.gameObject.self) return false;
                 return !destroyed;
             }
         }

@@ -1,4 +1,4 @@
-// Not Unity API: the host's side of the engine stand-in (see notes/HOST_API.md). Settings, the log, the scene load
+// Not Unity API: the host's side of the engine stand-in (example/ drives it). Settings, the log, the scene load
 // through the host's SceneBuilder, the frame loop, the input feed, and the lifecycle that Unity runs for scripts
 // (methods found by name at any access level, exceptions logged with their stack and the loop going on).
 using System;
@@ -25,7 +25,7 @@ namespace UnityEngine
         internal static readonly List<MonoBehaviour> scripts = new List<MonoBehaviour>(); // their scripts, creation order
         internal static readonly List<(Object obj, double due)> destroyQueue = new List<(Object, double)>();
         internal static readonly object NoArg = new object();
-        internal static double time, realtime;
+        internal static double time;
         internal static int frame;
         internal static int level = -1;
         internal static AsyncOperation levelOp;
@@ -53,16 +53,6 @@ namespace UnityEngine
         /// <summary>The scene's objects that are active in the hierarchy (the host's contacts look among them).</summary>
         public static IEnumerable<GameObject> ActiveObjects() => all.FindAll(g => g.activeInHierarchy);
 
-        /// <summary>Marks go and its children as a prefab: outside the scene (never woken, never found); Instantiate makes scene copies.</summary>
-        public static GameObject Prefab(GameObject go)
-        {
-            go.asset = true;
-            all.Remove(go);
-            foreach (var c in go.comps) if (c is MonoBehaviour mb) scripts.Remove(mb);
-            foreach (var k in go.transform.kids) Prefab(k.gameObject);
-            return go;
-        }
-
         /// <summary>One frame of 1/60 s.</summary>
         public static void Frame()
         {
@@ -70,7 +60,6 @@ namespace UnityEngine
             Time.unscaledDeltaTime = 1f / 60f;
             Time.deltaTime = Time.unscaledDeltaTime * Time.timeScale;
             time += Time.deltaTime;
-            realtime += 1.0 / 60;
             Input.Begin();
             var snap = scripts.ToArray();
             foreach (var mb in snap) if (!mb.started && mb.live) { mb.started = true; Message(mb, "Start"); }
@@ -103,7 +92,7 @@ namespace UnityEngine
             foreach (var g in all) { g.destroyed = true; foreach (var c in g.comps) c.destroyed = true; }
             all.Clear(); scripts.Clear(); destroyQueue.Clear(); invokes.Clear(); routines.Clear();
             Input.Clear(); GUI.clicks.Clear(); GUI.pending.Clear();
-            time = realtime = 0; frame = 0; level = -1; levelOp = null; building = false;
+            time = 0; frame = 0; level = -1; levelOp = null; building = false;
             Time.deltaTime = Time.unscaledDeltaTime = 0; Time.timeScale = 1;
             Quit = false; Log.Clear(); Errors = 0;
             PlayerPrefs.Clear(); Facebook.FB.Clear(); PlayGameServices.Clear();
@@ -194,7 +183,7 @@ namespace UnityEngine
         {
             c.go = go;
             go.comps.Add(c);
-            if (c is MonoBehaviour mb && !go.asset) scripts.Add(mb);
+            if (c is MonoBehaviour mb) scripts.Add(mb);
         }
 
         /// <summary>Awake (once) and OnEnable for a script whose object is active.</summary>
