@@ -19,10 +19,6 @@ namespace UnityEngine
             Host.Attach(this, transform);
             Host.all.Add(this);
         }
-        public GameObject(string name, params Type[] components) : this(name)
-        {
-            foreach (var t in components) AddComponent(t);
-        }
 
         public Transform transform { get; }
         public GameObject gameObject => this;

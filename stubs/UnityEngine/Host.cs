@@ -61,9 +61,8 @@ namespace UnityEngine
             Time.deltaTime = Time.unscaledDeltaTime * Time.timeScale;
             time += Time.deltaTime;
             Input.Begin();
-            var snap = scripts.ToArray();
-            foreach (var mb in snap) if (!mb.started && mb.live) { mb.started = true; Message(mb, "Start"); }
-            foreach (var mb in snap) if (mb.started && mb.live) Message(mb, "Update");
+            StartPending();
+            foreach (var mb in scripts.ToArray()) if (mb.started && mb.live) Message(mb, "Update");
             RunInvokes();
             RunRoutines();
             GUI.clicks.AddRange(GUI.pending); GUI.pending.Clear();
