@@ -395,6 +395,14 @@ public static class Scene
 		tutorial.LeftArrow = arrows[2];
 		tutorial.RightArrow = arrows[3];
 		tutorial.CompleteLabelTween = completeLabel.AddComponent<TweenScale>();
+		for (int i = 0; i < 4; i++)
+		{
+			arrows[i].GetComponent<TweenScale>().eventReceiver = tutorial.gameObject;
+			arrows[i].GetComponent<TweenScale>().callWhenFinished = "Deactive" + arrowNames[i];
+		}
+		((TweenScale)tutorial.CompleteLabelTween).from = Vector3.zero;
+		tutorial.CompleteLabelTween.eventReceiver = tutorial.gameObject;
+		tutorial.CompleteLabelTween.callWhenFinished = "ReverseText";
 		movement.TopArrow = arrows[0];
 		movement.BottomArrow = arrows[1];
 		movement.LeftArrow = arrows[2];

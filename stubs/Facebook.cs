@@ -6,6 +6,7 @@
 // {"data":{"url":..}}), "me/friends?fields=..." ({"data":[{"id","name"[,"scores":{"data":[{"score":n}]}]}]}) and
 // POST "/me/scores" with form field score (stored in the file). Anything else answers an error. Login marks the
 // file "session":true and a later Init logs in again from it, as the SDK restores the session kept on the device.
+// While the phone is offline (setting RUNNER_NET "off"), Login and API fail as the SDK's requests do.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -47,6 +48,7 @@ namespace Facebook
 
         public static void Login(string scope, FacebookDelegate callback = null)
         {
+            if (Offline) { callback?.Invoke(new FBResult("{\"is_logged_in\":false}", "no network")); return; }
             graph = Load();
             if (graph != null) { graph["session"] = true; Save(); }
             callback?.Invoke(graph != null
@@ -59,6 +61,8 @@ namespace Facebook
             if (graph != null) { graph["session"] = false; Save(); }
             graph = null;
         }
+
+        static bool Offline => UnityEngine.Application.internetReachability == UnityEngine.NetworkReachability.NotReachable;
 
         static JsonObject Load()
         {
@@ -80,6 +84,7 @@ namespace Facebook
         static FBResult Answer(string query, HttpMethod method, Dictionary<string, string> form)
         {
             if (graph == null) return new FBResult("", "not logged in");
+            if (Offline) return new FBResult("", "no network");
             int q = query.IndexOf('?');
             string path = q < 0 ? query : query.Substring(0, q);
             string[] fields = q < 0 ? new string[0] : query.Substring(q + 1).Split('&')

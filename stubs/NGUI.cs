@@ -71,10 +71,13 @@ public class SpringPanel : MonoBehaviour
     }
 }
 
-// Runs its factor from 0 to 1 over duration (unscaled time), forward or back, then switches itself off.
+// Runs its factor from 0 to 1 over duration (unscaled time), forward or back, then sends callWhenFinished to
+// eventReceiver (when set) and switches itself off.
 public abstract class UITweener : MonoBehaviour
 {
     public float duration = 1f;
+    public GameObject eventReceiver;
+    public string callWhenFinished;
     float factor;
     int direction = 1;
 
@@ -89,7 +92,10 @@ public abstract class UITweener : MonoBehaviour
         bool end = factor >= 1f || factor <= 0f;
         factor = Mathf.Clamp01(factor);
         Sample(factor);
-        if (end) enabled = false;
+        if (!end) return;
+        enabled = false;
+        if (eventReceiver != null && !string.IsNullOrEmpty(callWhenFinished))
+            eventReceiver.SendMessage(callWhenFinished, this, SendMessageOptions.DontRequireReceiver);
     }
 
     protected abstract void Sample(float f);

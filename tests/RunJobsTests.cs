@@ -58,11 +58,18 @@ public class RunJobsTests : GameTest
 		Do("swipe up", "run 0.2");
 		Assert.True(Find("MainPlayer").transform.position.y > 2f);
 		Assert.Equal("x1", Text("Anchor/Game_Play_HUD/Level/MissionCounter"));
+		Do("run 0.8");
+		Assert.Null(Find("Anchor/Game_Play_HUD/LeftArrow"));
+		Assert.Null(Find("Anchor/Game_Play_HUD/TopArrow"));
 		Do("touch TutComplete", "run 0.1");
 		Assert.Equal(1, PlayerPrefs.GetInt("EnableTutorial"));
 		Assert.NotNull(Find("Anchor/Game_Play_HUD/CompleteLabel"));
 		Assert.Equal("x4", Text("Anchor/Game_Play_HUD/Level/MissionCounter"));
 		Assert.Empty(GameObject.FindGameObjectsWithTag("TutEnv"));
+		Do("run 1");
+		Assert.Equal(Vector3.one, Find("Anchor/Game_Play_HUD/CompleteLabel").transform.localScale);
+		Do("run 2");
+		Assert.Equal(Vector3.zero, Find("Anchor/Game_Play_HUD/CompleteLabel").transform.localScale);
 	}
 
 	// Job 5.
@@ -234,7 +241,14 @@ public class RunJobsTests : GameTest
 		Do("run 4");
 		LoseRun();
 		Do("send Anchor/SaveMe_HUD OnBackGroundTouch", "run 0.5");
-		Assert.Contains("\"score\": " + Score.GetScore(), File.ReadAllText(graph));
+		int posted = Score.GetScore();
+		Assert.Contains("\"score\": " + posted, File.ReadAllText(graph));
+
+		Do("send Anchor/Game_Over_HUD Retry_Clicked", "run 2", "run 6", "net off");
+		LoseRun();
+		Do("send Anchor/SaveMe_HUD OnBackGroundTouch", "run 0.5");
+		Assert.True(Score.GetScore() > posted);
+		Assert.Contains("\"score\": " + posted, File.ReadAllText(graph));
 		File.Delete(graph);
 	}
 
@@ -270,6 +284,10 @@ public class RunJobsTests : GameTest
 		Do("key Escape", "run 0.5");
 		Assert.Equal(GameState.GameRunning, MainScript.Instance.gameState);
 		Assert.True(Find("MainPlayer").transform.position.z > z);
+		Do("key Escape");
+		Assert.Equal(GameState.GamePaused, MainScript.Instance.gameState);
+		Assert.NotNull(Find("Anchor/Game_Pause_HUD"));
+		Do("send Anchor/Game_Pause_HUD Resume_Clicked");
 		Do("send Anchor Pause_Clicked", "send Anchor/Game_Pause_HUD Setting_Clicked", "send Anchor/Game_Setting_HUD Back_Clicked");
 		Assert.NotNull(Find("Anchor/Game_Pause_HUD"));
 		Do("send Anchor/Game_Pause_HUD Resume_Clicked", "send Anchor OnApplicationPause true");
@@ -402,6 +420,7 @@ public class RunJobsTests : GameTest
 		AudioSource music = Find("CameraGO/AudioManager").GetComponent<Audiomanager>().audioSourceEnvironment;
 		Assert.Equal("MenuMusic", music.clip.name);
 		Assert.True(music.isPlaying);
+		Assert.True(Logged("Play MenuMusic"));
 		StartRun();
 		Assert.Equal("GameMusic", music.clip.name);
 		Do("touch Coins");

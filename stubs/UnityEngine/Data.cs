@@ -166,7 +166,11 @@ namespace UnityEngine
         public AudioClip clip;
         public bool mute, loop;
         public bool isPlaying { get; private set; }
-        public void Play() => isPlaying = clip != null;
+        public void Play()
+        {
+            isPlaying = clip != null;
+            if (isPlaying) Debug.Log("Play " + clip.name + (mute || !enabled ? " (muted)" : ""));
+        }
         public void PlayOneShot(AudioClip c) =>
             Debug.Log("PlayOneShot " + (c == null ? "null" : c.name) + (mute || !enabled ? " (muted)" : ""));
     }

@@ -62,7 +62,8 @@ namespace UnityEngine
             time += Time.deltaTime;
             Input.Begin();
             StartPending();
-            foreach (var mb in scripts.ToArray()) if (mb.started && mb.live) Message(mb, "Update");
+            // A behaviour enabled during this pass gets its first Update next frame, as in Unity.
+            foreach (var mb in scripts.FindAll(m => m.started && m.live)) if (mb.live) Message(mb, "Update");
             RunInvokes();
             RunRoutines();
             GUI.clicks.AddRange(GUI.pending); GUI.pending.Clear();
