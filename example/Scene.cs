@@ -53,6 +53,14 @@ public static class Scene
 		return collider;
 	}
 
+	/// <summary>An obstacle that costs health, with its jump-over trigger above it on layer 15.</summary>
+	static GameObject Obstacle(string name, GameObject parent, bool active = true)
+	{
+		GameObject obstacle = Prop(name, parent, "Obstacle", 0, active);
+		Collide<BoxCollider>(At(Go("JumpOver", obstacle, true, null, 15), 0f, 3f, 0f));
+		return obstacle;
+	}
+
 	/// <summary>A blank object with a renderer, for props that are seen.</summary>
 	static GameObject Prop(string name, GameObject parent, string tag = null, int layer = 0, bool active = true)
 	{
@@ -82,6 +90,8 @@ public static class Scene
 		Material[] playerMats = { Mat("Tyaga"), Mat("T-Raww"), Mat("KingGoldchains") };
 
 		// ---------------- managers ----------------
+		// The ads and billing manager comes from the intro scene in the game: it is up before level 1's scripts wake.
+		Go("AdandIAPManager").AddComponent<AdandIAPManager>();
 		GameObject gameManager = Go("GameManager");
 		MainScript mainScript = gameManager.AddComponent<MainScript>();
 		ScoreManager scoreManager = gameManager.AddComponent<ScoreManager>();
@@ -97,45 +107,23 @@ public static class Scene
 		_GUI gui = gameManager.AddComponent<_GUI>();
 		mainScript.PowerUpFreq = 5;
 
-		Go("AdandIAPManager").AddComponent<AdandIAPManager>();
 		Go("fbInitializeGO").AddComponent<FBDataInitializeScript>();
 		HighScoreDataScript highScoreData = Go("fbHighScoreGO").AddComponent<HighScoreDataScript>();
 		Go("FaceBookAPI").AddComponent<FaceBookAPI>();
 		Go("GlobalDataAPI").AddComponent<GlobalDataAPI>();
 
-		// ---------------- camera and audio ----------------
+		// ---------------- camera (its AudioManager comes with the screens) ----------------
 		GameObject cameraGO = At(Go("CameraGO", null, true, "MainCamera"), 0.6f, 8f, 190f);
 		cameraGO.AddComponent<Camera>().farClipPlane = 300f;
 		cameraGO.AddComponent<Animation>().AddClip(Anim("CamPaning", 1.75f), "CamPaning");
 		cameraGO.AddComponent<SmoothFollow2CS>().distance = 10f;
-		GameObject audioGO = Go("AudioManager", cameraGO);
-		audioGO.AddComponent<AudioSource>();
-		Audiomanager audio = audioGO.AddComponent<Audiomanager>();
-		audio.audioSourceEnvironment = Go("Environment", audioGO).AddComponent<AudioSource>();
-		audio.audioSourceInGame = Go("InGame", audioGO).AddComponent<AudioSource>();
-		audio.PlaySound = new[] { Clip("Button1"), Clip("Button2") };
-		audio._500MileCompleted = new[] { Clip("500Miles") };
-		audio.LevelLoose = new[] { Clip("LevelLoose") };
-		audio.CaughtInGame = new[] { Clip("Caught") };
-		audio.Tyaga_VoiceOver = Clip("TyagaVoice");
-		audio.T_RAW_VoiceOver = Clip("TRawwVoice");
-		audio.KGC_VoiceOver = Clip("KGCVoice");
-		audio.HoodieCollect = Clip("HoodieCollect");
-		audio.ShoeCollect = Clip("ShoeCollect");
-		audio.ChainCollect = Clip("ChainCollect");
-		audio.CoinCollect = Clip("CoinCollect");
-		audio.PowerCollect = Clip("PowerCollect");
-		audio.ObstacleHit = Clip("ObstacleHit");
-		audio.Swipe = Clip("Swipe");
-		audio.CamClick = Clip("CamClick");
-		audio.MenuSound = Clip("MenuMusic");
-		audio.InGameMusic = Clip("GameMusic");
 
 		// ---------------- the player ----------------
 		GameObject player = At(Go("MainPlayer", null, true, "Player"), 0.6f, 0f, 200f);
 		player.AddComponent<CharacterController>();
 		player.AddComponent<MeshRenderer>();
 		MovementScript movement = player.AddComponent<MovementScript>();
+		mainScript.MovementScriptRef = movement;
 		Go("Point", player).transform.localPosition = new Vector3(0f, 3f, 0f);
 		GameObject powerRange = Go("PowerRange", player, true, "PowerRange");
 		Collide<BoxCollider>(powerRange);
@@ -204,7 +192,7 @@ public static class Scene
 		createScript.ObjectPool = pool;
 
 		// ---------------- the screens ----------------
-		BuildScreens(mainScript, scoreManager, purchase, missions, movement, audio, gui, highScoreData, character, playerMats);
+		BuildScreens(mainScript, scoreManager, purchase, missions, movement, cameraGO, gui, highScoreData, character, playerMats);
 	}
 
 	/// <summary>Road pieces, layouts, coin patterns, cars and the pooled power-ups, obstacles and letter.</summary>
@@ -264,7 +252,7 @@ public static class Scene
 			Prop("TutEnv", environment, "TutEnv");
 			for (int c = 0; c < tutorialColliders[i].Length; c++)
 				At(Prop(tutorialColliders[i][c], layout, tutorialColliders[i][c]), 0f, 0f, 30f + 40f * c);
-			GameObject breakable = At(Prop("TutorialObstacle", layout, "Obstacle", 15), 0.6f, 0f, 50f);
+			GameObject breakable = At(Obstacle("TutorialObstacle", layout), 0.6f, 0f, 50f);
 			breakable.AddComponent<TutorialObstacle>().ObstaclePFX = obstaclePFX;
 			At(Prop("Breaking", layout, null, 17), 0.6f, 0f, 52f);
 			GameObject arrow = At(Go("Arrow", layout), 0.6f, 2f, 25f);
@@ -308,11 +296,12 @@ public static class Scene
 			powerUp.AddComponent<_PowerupAnim>();
 			pool._powerUpsPoolArr[i] = powerUp;
 		}
-		string[] obstacles = { "WideSmallBarrigade", "Drum", "Barrigade", "Cart", "Drum", "Barrigade", "Cart", "Drum", "Barrigade", "Cart" };
+		// Three hill pieces can be in sight at once, four obstacles each; WideSmallBarrigade is never placed.
+		string[] obstacles = { "WideSmallBarrigade", "Drum", "Barrigade", "Cart", "Drum", "Barrigade", "Cart", "Drum", "Barrigade", "Cart", "Drum", "Barrigade", "Cart" };
 		pool._obstaclePoolArr = new GameObject[obstacles.Length];
 		for (int i = 0; i < obstacles.Length; i++)
 		{
-			pool._obstaclePoolArr[i] = Prop(obstacles[i], poolRoot, "Obstacle", 15, false);
+			pool._obstaclePoolArr[i] = Obstacle(obstacles[i], poolRoot, false);
 			Go("End", pool._obstaclePoolArr[i]).AddComponent<DeactivatePattern>(); // once passed, back to the pool
 		}
 		pool._DailyChallengeText = Prop("DailyChallengeLetter", poolRoot, "DailyChallenge", 12, false);
@@ -324,7 +313,7 @@ public static class Scene
 		GameObject layout = Prefab(name);
 		float[] lanes = { -5f, 0.6f, 5f };
 		for (int i = 0; i < obstacles; i++)
-			At(Prop("Obstacle", layout, "Obstacle", 15), lanes[i % 3], 0f, 20f + 25f * i);
+			At(Obstacle("Obstacle", layout), lanes[i % 3], 0f, 20f + 25f * i);
 		At(Prop("SlideBar", layout, "SlideOb", 16), lanes[1], 2f, 35f);
 		GameObject tree = Go("TreeGroup", layout);
 		At(Prop("Tree", tree, "Tree"), lanes[2], 0f, 55f);
@@ -339,7 +328,7 @@ public static class Scene
 
 	/// <summary>The NGUI screens under Anchor, in the child order the scripts read (2, 3, 9, 10, 12).</summary>
 	static void BuildScreens(MainScript mainScript, ScoreManager scoreManager, PurchaseStoreScript purchase, MissionManager missions,
-		MovementScript movement, Audiomanager audio, _GUI gui, HighScoreDataScript highScoreData, GameObject character, Material[] playerMats)
+		MovementScript movement, GameObject cameraGO, _GUI gui, HighScoreDataScript highScoreData, GameObject character, Material[] playerMats)
 	{
 		GameObject anchor = Go("Anchor");
 		GameObject settingHud = Go("Game_Setting_HUD", anchor, false);               // 0
@@ -377,7 +366,6 @@ public static class Scene
 		missionCounter.gameObject.AddComponent<Animation>();
 		play.flickerGO = flicker;
 		play.Game_Pause_HUD = pauseHud;
-		play.audiomanagerref = audio;
 		play.missionRef = missions;
 		GameObject[] arrows = new GameObject[4];
 		string[] arrowNames = { "TopArrow", "BottomArrow", "LeftArrow", "RightArrow" };
@@ -418,6 +406,30 @@ public static class Scene
 
 		// Common_Script and HUD_Script on Anchor.
 		Common_Script common = anchor.AddComponent<Common_Script>();
+		// The music comes after Common_Script, whose Start shows the play HUD on a retry before Audiomanager.Start looks.
+		GameObject audioGO = Go("AudioManager", cameraGO);
+		audioGO.AddComponent<AudioSource>();
+		Audiomanager audio = audioGO.AddComponent<Audiomanager>();
+		audio.audioSourceEnvironment = Go("Environment", audioGO).AddComponent<AudioSource>();
+		audio.audioSourceInGame = Go("InGame", audioGO).AddComponent<AudioSource>();
+		audio.PlaySound = new[] { Clip("Button1"), Clip("Button2") };
+		audio._500MileCompleted = new[] { Clip("500Miles") };
+		audio.LevelLoose = new[] { Clip("LevelLoose") };
+		audio.CaughtInGame = new[] { Clip("Caught") };
+		audio.Tyaga_VoiceOver = Clip("TyagaVoice");
+		audio.T_RAW_VoiceOver = Clip("TRawwVoice");
+		audio.KGC_VoiceOver = Clip("KGCVoice");
+		audio.HoodieCollect = Clip("HoodieCollect");
+		audio.ShoeCollect = Clip("ShoeCollect");
+		audio.ChainCollect = Clip("ChainCollect");
+		audio.CoinCollect = Clip("CoinCollect");
+		audio.PowerCollect = Clip("PowerCollect");
+		audio.ObstacleHit = Clip("ObstacleHit");
+		audio.Swipe = Clip("Swipe");
+		audio.CamClick = Clip("CamClick");
+		audio.MenuSound = Clip("MenuMusic");
+		audio.InGameMusic = Clip("GameMusic");
+		play.audiomanagerref = audio;
 		common.MainScriptRef = mainScript;
 		common.Game_Pause_HUD = pauseHud;
 		common.WinningHUD = Go("WinningHUD", anchor, false);
@@ -640,7 +652,7 @@ public static class Scene
 		gang.billyLabel = Label(elements[0].transform.parent.gameObject, "SelectLabel", "SELECT");
 		gang.billyColor = Sprite(elements[0].transform.parent.gameObject, "SelectButton", "Chracter_BTN_Yellow");
 		gang.WongLabel = Label(elements[1].transform.parent.gameObject, "SelectLabel", "UNLOCK");
-		gang.WongColor = Sprite(elements[1].transform.parent.gameObject, "SelectButton", "Chracter_BTN_Yellow");
+		gang.WongColor = Sprite(elements[1].transform.parent.gameObject, "TRAWW", "Chracter_BTN_Yellow");
 		gang.coinSprite = Sprite(elements[1].transform.parent.gameObject, "CoinIcon");
 		gang.selectLabel = Label(elements[1].transform.parent.gameObject, "Price", "20000");
 		gang.purchaseButton = Go("PurchaseButton", elements[1].transform.parent.gameObject);

@@ -1487,7 +1487,7 @@ public class MissionManager : MonoBehaviour
 	{
 		if (PlayerPrefs.GetString("FirstSubmission").Equals("Completed") || PlayerPrefs.GetString("SecondSubmission").Equals("Completed") || PlayerPrefs.GetString("ThirdSubmission").Equals("Completed"))
 		{
-			if (PlayerPrefs.GetInt("SubMissionCount") == SubmissionCount)
+			if (SubmissionCount > 0 && PlayerPrefs.GetInt("SubMissionCount") == SubmissionCount)
 			{
 				Check1.spriteName = "GP_TGL_Unchecked";
 				Check2.spriteName = "GP_TGL_Unchecked";

@@ -152,15 +152,19 @@ public class RunJobsTests : GameTest
 	}
 
 	[Fact]
-	public void AHillPlacesPooledObstaclesOnItsCheckpointsWhenItComesInSight()
+	public void HillsPlacePooledObstaclesOnTheirCheckpointsWhenTheyComeInSight()
 	{
+		GameObject[] pieces = Find("GameManager").GetComponent<CreateScript>()._Village;
+		for (int i = 0; i < pieces.Length; i++) pieces[i] = pieces[2]; // a road of hill pieces only
 		StartRun();
+		Do("run 11.25");
 		GameObject[] pool = Find("GameManager").GetComponent<ObjectPoolingScript>()._obstaclePoolArr;
-		for (int i = 0; i < 100 && !pool.Any(o => o.activeSelf); i++)
-			Do("run 11.25", "leave EnvironmentDestroy MainPlayer/PowerRange");
-		HillPointsScripts hill = Find("Hill").GetComponent<HillPointsScripts>();
-		GameObject[] points = { hill._checkPoint1, hill._checkPoint2, hill._checkPoint3, hill._checkPoint4 };
-		Assert.All(points, p => Assert.Contains(pool, o => o.activeSelf && o.transform.position == p.transform.position && o.name != "WideSmallBarrigade"));
+		float camera = Find("CameraGO").transform.position.z;
+		HillPointsScripts[] hills = Host.ActiveObjects().Where(g => g.name == "Hill" && g.transform.position.z >= camera)
+			.Select(g => g.GetComponent<HillPointsScripts>()).ToArray();
+		Assert.Equal(3, hills.Length);
+		Assert.All(hills.SelectMany(h => new[] { h._checkPoint1, h._checkPoint2, h._checkPoint3, h._checkPoint4 }),
+			p => Assert.Contains(pool, o => o.activeSelf && o.transform.position == p.transform.position && o.name != "WideSmallBarrigade"));
 	}
 
 	// Job 8.
@@ -335,6 +339,7 @@ public class RunJobsTests : GameTest
 		Assert.Equal("0% Done", Text("Anchor/Game_Pause_HUD/Missions/MissionPercentage"));
 		Do("send Anchor/Game_Pause_HUD Resume_Clicked", "swipe up", "touch layer:15");
 		Assert.Equal(20, Score.TotalJumpOvers);
+		Assert.Equal(new[] { true, true, true }, Bars());
 		Do("touch Coins");
 		Assert.Equal(1, Missions.CurrentLevelNumber);
 		Assert.Equal(150, Score.GetCoins());
@@ -342,6 +347,19 @@ public class RunJobsTests : GameTest
 		Assert.Equal("Collect 2 Gold Letters. [b1d968]2 Left[-]", Missions.FirstMissionLabel.text);
 		Do("run 1.1");
 		Assert.NotNull(Find("Anchor/DailyMissionTokenHUD/MissionComplete"));
+
+	}
+
+	[Fact]
+	public void ASavedGameWhoseLevelIsCompleteAtStartPaysItsRewardOnce()
+	{
+		Host.Reset();
+		foreach (var (key, value) in new[] { ("EnableTutorial", 1), ("CurrentLevel", 1), ("Coins", 200), ("TotalLetterCount", 2), ("TotalRollDowns", 10) })
+			PlayerPrefs.SetInt(key, value);
+		Commands.Start();
+		Assert.Equal((2, 300), (Missions.CurrentLevelNumber, Score.GetCoins()));
+		Do("send Anchor/Game_Menu_HUD Play_Clicked", "run 2", "send Anchor Pause_Clicked", "send Anchor/Game_Pause_HUD Home_Clicked", "run 0.1");
+		Assert.Equal((2, 300), (Missions.CurrentLevelNumber, Score.GetCoins()));
 	}
 
 	[Fact]
@@ -356,6 +374,10 @@ public class RunJobsTests : GameTest
 		Assert.Equal("x20", Text("Anchor/Game_Play_HUD/Level/MissionCounter"));
 		Assert.True(Missions.AllMissionDoneScreen.activeSelf);
 		Assert.Equal("Collect 100000 Coins.   [b1d968] Done[-]", Missions.FirstMissionLabel.text);
+		Application.LoadLevel(1);
+		Do("run 0.1");
+		Assert.Equal((20, 100700), (Missions.CurrentLevelNumber, Score.GetCoins()));
+		Assert.True(Missions.AllMissionDoneScreen.activeSelf);
 	}
 
 	// Job 13.
@@ -430,6 +452,8 @@ public class RunJobsTests : GameTest
 			"send Anchor/Game_Setting_HUD Back_Clicked", "send Anchor/Game_Pause_HUD Resume_Clicked", "touch Magnet");
 		Assert.True(Logged("PlayOneShot ChainCollect (muted)"));
 		Assert.True(music.mute);
+		Do("send Anchor Pause_Clicked", "send Anchor/Game_Pause_HUD Retry_Clicked", "run 0.1");
+		Assert.Equal("Play GameMusic", Host.Log.Last(line => line.StartsWith("Play ")));
 	}
 
 	// Job 27.

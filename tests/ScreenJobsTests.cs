@@ -12,6 +12,7 @@ using Xunit;
 public class ScreenJobsTests : GameTest
 {
 	const string Shop = "Anchor/Game_shop_HUD", Gang = "Anchor/OurGangHUD", Board = "Anchor/LeaderBoard_Hud";
+	const string TRaww = Gang + "/ScrollView/TRawwPage/TRAWW";
 	const string Menu = "Anchor/Game_Menu_HUD", Settings = "Anchor/Game_Setting_HUD", Feedback = "Anchor/FeedBack_HUD";
 	ScoreServer server;
 	string graph;
@@ -181,7 +182,7 @@ public class ScreenJobsTests : GameTest
 	public void TRawwUnlocksFor20000CoinsAndTheSelectionReachesTheMenuAndTheRunner()
 	{
 		Score.SetCoins(25000);
-		Do("send " + Menu + " Our_Gang_Clicked", "send " + Gang + " Wong_Select_Btn_Click TRAWW");
+		Do("send " + Menu + " Our_Gang_Clicked", "send " + Gang + " Wong_Select_Btn_Click " + TRaww);
 		Assert.True(Active(Gang + "/ScrollView/TRawwPage/MidElement2/Confirm"));
 		Do("send " + Gang + " FoSureTRAWWButtonClicked");
 		Assert.Equal((5000, 1, 1), (Score.GetCoins(), PlayerPrefs.GetInt("Wong"), PlayerPrefs.GetInt("SelCharacter")));
@@ -192,7 +193,7 @@ public class ScreenJobsTests : GameTest
 		Do("send " + Gang + " Billy_Select_Btn_Click TyagaPage");
 		Assert.Equal(0, PlayerPrefs.GetInt("SelCharacter"));
 		Assert.Equal(("SELECTED", "SELECT"), (Text(Gang + "/ScrollView/TyagaPage/SelectLabel"), Text(Gang + "/ScrollView/TRawwPage/SelectLabel")));
-		Do("send " + Gang + " Wong_Select_Btn_Click TRAWW", "key Escape");
+		Do("send " + Gang + " Wong_Select_Btn_Click " + TRaww, "key Escape");
 		Assert.Equal((5000, 1), (Score.GetCoins(), PlayerPrefs.GetInt("SelCharacter")));
 		Assert.Equal("T-Rawn", Get<UISprite>(Menu + "/CharacterName").spriteName);
 		Do("send " + Menu + " Play_Clicked");
@@ -203,7 +204,7 @@ public class ScreenJobsTests : GameTest
 	public void CharacterPurchasesReachBillingWhichAnswersUnpaidAndShortCoinsUnlockNothing()
 	{
 		Score.SetCoins(19999);
-		Do("send " + Menu + " Our_Gang_Clicked", "send " + Gang + " Wong_Select_Btn_Click TRAWW", "send " + Gang + " FoSureTRAWWButtonClicked");
+		Do("send " + Menu + " Our_Gang_Clicked", "send " + Gang + " Wong_Select_Btn_Click " + TRaww, "send " + Gang + " FoSureTRAWWButtonClicked");
 		Assert.True(Active(Gang + "/ScrollView/TRawwPage/MidElement2/NotEnoughCoins"));
 		Do("send " + Gang + " NotEnoughCoins");
 		Assert.True(Active("Anchor/Coin_Shop_HUD"));

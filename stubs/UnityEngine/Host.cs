@@ -95,7 +95,7 @@ namespace UnityEngine
             time = 0; frame = 0; level = -1; levelOp = null; building = false;
             Time.deltaTime = Time.unscaledDeltaTime = 0; Time.timeScale = 1;
             Quit = false; Log.Clear(); Errors = 0;
-            PlayerPrefs.Clear(); Facebook.FB.Clear(); PlayGameServices.Clear();
+            PlayerPrefs.Clear(); Facebook.FB.Clear(); PlayGameServices.Clear(); AdandIAPManager.manager = null;
         }
 
         // Input feed: takes effect for the next Frame().
