@@ -1,6 +1,6 @@
 // Stand-in for Prime31's Google Play Game Services plugin (sign-in service, plain stand-in): the player is
 // "playerId:Name" from setting RUNNER_GPG_PLAYER; without it authenticate fails. Events are raised at once.
-// Achievements are only remembered and printed.
+// Achievements are only remembered and printed, and only for a signed-in player.
 using System;
 using System.Collections.Generic;
 using Prime31;
@@ -47,6 +47,7 @@ public static class PlayGameServices
 
     public static void unlockAchievement(string achievementId, bool showsCompletionNotification)
     {
+        if (player == null) return;
         if (!unlocked.Contains(achievementId)) unlocked.Add(achievementId);
         Debug.Log("Achievement unlocked: " + achievementId);
     }

@@ -291,8 +291,12 @@ public class ScreenJobsTests : GameTest
 	}
 
 	[Fact]
-	public void AchievementsUnlockOnTheFirstRevivePackAndShowFromTheMenu()
+	public void AchievementsUnlockOnlyForASignedInPlayerAndShowFromTheMenu()
 	{
+		Score.SetCoins(24000);
+		Do("send " + Menu + " Our_Gang_Clicked", "send " + Gang + " Wong_Select_Btn_Click " + TRaww, "send " + Gang + " FoSureTRAWWButtonClicked", "key Escape");
+		Assert.Equal(1, PlayerPrefs.GetInt("Wong"));
+		Assert.False(Logged("Achievement unlocked"));
 		Host.Settings["RUNNER_GPG_PLAYER"] = "g42:Runner";
 		Do("send " + Menu + " OnGameCenterClicked");
 		Assert.True(PlayGameServices.isSignedIn());
@@ -300,7 +304,7 @@ public class ScreenJobsTests : GameTest
 		Do("send " + Shop + " Starters_Btn_Click", "send " + Shop + " Buy25Revive", "send " + Shop + " Buy25Revive", "send " + Shop + " Home_Btn_Click");
 		Assert.Single(Host.Log, line => line == "Achievement unlocked: CgkI2cz7qLIJEAIQCQ");
 		Do("send " + Menu + " OnGameCenterClicked");
-		Assert.True(Logged("Achievements: CgkI2cz7qLIJEAIQCQ"));
+		Assert.Equal("Achievements: CgkI2cz7qLIJEAIQCQ", Host.Log.Last(line => line.StartsWith("Achievements:")));
 		Do("net off", "send " + Menu + " OnGameCenterClicked");
 		Assert.True(Logged("Alert: Not Connected - Network not available!"));
 	}
