@@ -385,8 +385,9 @@ public static class Scene
 		tutorial.CompleteLabelTween = completeLabel.AddComponent<TweenScale>();
 		for (int i = 0; i < 4; i++)
 		{
-			arrows[i].GetComponent<TweenScale>().eventReceiver = tutorial.gameObject;
-			arrows[i].GetComponent<TweenScale>().callWhenFinished = "Deactive" + arrowNames[i];
+			TweenScale arrowTween = arrows[i].GetComponent<TweenScale>();
+			arrowTween.eventReceiver = tutorial.gameObject;
+			arrowTween.callWhenFinished = "Deactive" + arrowNames[i];
 		}
 		((TweenScale)tutorial.CompleteLabelTween).from = Vector3.zero;
 		tutorial.CompleteLabelTween.eventReceiver = tutorial.gameObject;

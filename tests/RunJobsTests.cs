@@ -353,10 +353,8 @@ public class RunJobsTests : GameTest
 	[Fact]
 	public void ASavedGameWhoseLevelIsCompleteAtStartPaysItsRewardOnce()
 	{
-		Host.Reset();
-		foreach (var (key, value) in new[] { ("EnableTutorial", 1), ("CurrentLevel", 1), ("Coins", 200), ("TotalLetterCount", 2), ("TotalRollDowns", 10) })
-			PlayerPrefs.SetInt(key, value);
-		Commands.Start();
+		Host.Reset(); // a new process: the level is loaded with the saved game
+		Returning(("CurrentLevel", 1), ("Coins", 200), ("TotalLetterCount", 2), ("TotalRollDowns", 10));
 		Assert.Equal((2, 300), (Missions.CurrentLevelNumber, Score.GetCoins()));
 		Do("send Anchor/Game_Menu_HUD Play_Clicked", "run 2", "send Anchor Pause_Clicked", "send Anchor/Game_Pause_HUD Home_Clicked", "run 0.1");
 		Assert.Equal((2, 300), (Missions.CurrentLevelNumber, Score.GetCoins()));

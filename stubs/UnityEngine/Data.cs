@@ -169,10 +169,10 @@ namespace UnityEngine
         public void Play()
         {
             isPlaying = clip != null;
-            if (isPlaying) Debug.Log("Play " + clip.name + (mute || !enabled ? " (muted)" : ""));
+            if (isPlaying) Debug.Log("Play " + clip.name + Muted);
         }
-        public void PlayOneShot(AudioClip c) =>
-            Debug.Log("PlayOneShot " + (c == null ? "null" : c.name) + (mute || !enabled ? " (muted)" : ""));
+        public void PlayOneShot(AudioClip c) => Debug.Log("PlayOneShot " + (c == null ? "null" : c.name) + Muted);
+        string Muted => mute || !enabled ? " (muted)" : "";
     }
 
     public class Texture : Object
