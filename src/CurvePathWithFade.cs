@@ -61,14 +61,15 @@ public class CurvePathWithFade : MonoBehaviour
         if (mainScript.gameState == GameState.GameRunning && !coroutineStarted)
         {
             coroutineStarted = true;
+            StartCoroutine(MakePathCurve());
         }
     }
 
     private IEnumerator MakePathCurve()
     {
+        yield return new WaitForFixedUpdate();
         if (mainScript.gameState == GameState.GameRunning)
         {
-            yield return new WaitForFixedUpdate();
             if (_curveDir == CurveDir.Left)
             {
                 // Left targets (60, -80). With a 0.02 s frame each step moves 0.5 units, so y

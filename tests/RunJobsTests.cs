@@ -423,7 +423,13 @@ public class RunJobsTests : GameTest
 		Assert.Equal(new Color(77f, 35f, 80f) / 255f, road.GetColor("_FadeOutColor"));
 		Assert.Equal(0.4f, road.GetFloat("_Dist"));
 		StartRun();
-		Do("run 5.5");
+		Do("run 1");
+		Vector4 near = road.GetVector("_NearCurve");
+		Assert.InRange(near.x, 5f, 60f);
+		Do("send Anchor Pause_Clicked", "run 0.5");
+		Assert.Equal(near, road.GetVector("_NearCurve"));
+		Do("send Anchor/Game_Pause_HUD Resume_Clicked", "run 4.5");
+		Assert.Equal(new Vector4(60f, -80f, 0f, 0f), road.GetVector("_NearCurve"));
 		Assert.Equal(0f, road.GetVector("_QOffset").x);
 		Do("run 2");
 		Assert.InRange(road.GetVector("_QOffset").x, 1.5f, 2f);
