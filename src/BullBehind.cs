@@ -108,6 +108,8 @@ public class BullBehind : MonoBehaviour {
 
         ManageAnimations();
 
+        flashPlain.enabled = true;
+        _audioSource.enabled = true;
         flashAnim.enabled = true;
 
         flashAnim.Play(_flashClip.name);

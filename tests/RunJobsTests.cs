@@ -132,7 +132,11 @@ public class RunJobsTests : GameTest
 		Assert.True(MainScript.Instance.game_over);
 		Assert.True(Score.distance > 0);
 		Assert.Equal(Score.distance, Score.GetScore());
-		Do("run 2.9");
+		Do("run 1.5");
+		Assert.True(Get<MeshRenderer>("Bull/BullModel/Flash").enabled);
+		Assert.True(Get<AudioSource>("Bull/BullModel").enabled);
+		Assert.False(Get<AudioSource>("Bull/BullModel").mute);
+		Do("run 1.4");
 		Assert.Null(Find("Anchor/SaveMe_HUD"));
 		Do("run 0.2");
 		Assert.NotNull(Find("Anchor/SaveMe_HUD"));
