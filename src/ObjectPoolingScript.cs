@@ -25,13 +25,15 @@ public class ObjectPoolingScript : MonoBehaviour
 				break;
 			}
 		}
-		return _obstaclePoolArr [i];
+		return i < _obstaclePoolArr.Length ? _obstaclePoolArr [i] : null;
 	}
 
 
 
 	void PlaceRotatedObjectAtPoint(GameObject _gObj, Vector3 _pos, Quaternion _rotation)
 	{
+		if (_gObj == null) // no free obstacle in the pool
+			return;
 		_gObj.transform.position = _pos;
 		_gObj.transform.rotation = _rotation;
 		_gObj.SetActive (true);

@@ -171,6 +171,18 @@ public class RunJobsTests : GameTest
 			p => Assert.Contains(pool, o => o.activeSelf && o.transform.position == p.transform.position && o.name != "WideSmallBarrigade"));
 	}
 
+	[Fact]
+	public void HillsInSightBeyondThePoolsFreeObstaclesLeaveCheckpointsEmpty()
+	{
+		GameObject[] pieces = Find("GameManager").GetComponent<CreateScript>()._Village;
+		for (int i = 0; i < pieces.Length; i++) pieces[i] = pieces[2];
+		ObjectPoolingScript pool = Find("GameManager").GetComponent<ObjectPoolingScript>();
+		pool._obstaclePoolArr = pool._obstaclePoolArr[..^1]; // eleven obstacles for three hills' twelve checkpoints
+		StartRun();
+		Do("run 11.25");
+		Assert.All(pool._obstaclePoolArr.Skip(1), o => Assert.True(o.activeSelf));
+	}
+
 	// Job 8.
 	[Fact]
 	public void SaveMeRevivesWhileRevivesLastAndItsTimerEndsInGameOver()
