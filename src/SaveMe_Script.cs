@@ -33,6 +33,7 @@ using System.Collections.Generic;
 		{
 			setOnce = false;
 			startTimer = true;
+			tempTime = 3;
 			timerSprite.fillAmount = 3;
 			RequiredSaveMeCoins.text = MainScriptRef.requiredSaveMe.ToString ();
 			TotalRevives.text = PurchaseStoreScriptRef.TotalSaveMe.ToString();
