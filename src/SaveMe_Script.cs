@@ -78,6 +78,7 @@ using System.Collections.Generic;
 		{
 			startTimer = false;
 			tempTime = 3;
+			CancelInvoke ("AfterSomeTime");
 			Debug.Log (PurchaseStoreScriptRef.TotalSaveMeUsed + "total saveme");
 			Dictionary<string,string>logparameters=new Dictionary<string, string> ();
 			logparameters.Add("ReviveCount",(PurchaseStoreScriptRef.TotalSaveMeUsed+1).ToString());

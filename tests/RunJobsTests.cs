@@ -192,6 +192,8 @@ public class RunJobsTests : GameTest
 		LoseRun();
 		Assert.Equal("1", Text("Anchor/SaveMe_HUD/RequiredRevives"));
 		Assert.Equal("5", Text("Anchor/SaveMe_HUD/TotalRevives"));
+		Do("run 3");
+		Assert.Equal(0f, Get<UISprite>("Anchor/SaveMe_HUD/Timer").fillAmount);
 		Do("send Anchor/SaveMe_HUD Spend_Coins", "run 0.1");
 		Assert.Equal(4, PlayerPrefs.GetInt("SaveMeCount"));
 		Assert.Null(Find("Anchor/SaveMe_HUD"));
