@@ -827,7 +827,7 @@ public class MovementScript : MonoBehaviour
         if (_collider.gameObject.tag == "PogoStick" && mainScript.playerState == PlayerState.Primary)
         {
             speed =speed+4;
-            Invoke("ResetPlayer", mainScript.MagnetTime);
+            Invoke("ResetPlayer", mainScript.PogostickTime);
             scoreManager.TotalShoeCount = 1;
             powerUpParticle.SetActive(true);
             Invoke("DeactivatePowerPaticle",.7f);
