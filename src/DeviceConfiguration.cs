@@ -32,7 +32,7 @@ public class DeviceConfiguration : MonoBehaviour {
 			float height = Screen.height / Screen.dpi;
 			double screenSize = Mathf.Sqrt(Mathf.Pow (width,2) + Mathf.Pow (height,2));
 			
-			if (screenSize >= 6)
+			if (screenSize >= 6 && Screen.dpi > 0) // dpi 0: unknown
 			{
 				isTablet = true;
 			}
