@@ -31,6 +31,7 @@ public class ArrowScript : MonoBehaviour {
 		_SpriteRenderer.sprite=_Sprites[4];
 		yield return new WaitForSeconds (0.1f);
 		_SpriteRenderer.sprite=_Sprites[5];
+		yield return new WaitForSeconds (0.1f);
 		StartCoroutine("Animate");
 	}	
 	
