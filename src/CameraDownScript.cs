@@ -28,6 +28,8 @@ public class CameraDownScript : MonoBehaviour {
 	}
 	
 	void OnTriggerExit(Collider _collider){
-		_enteredFlag = false;
+		if(_collider.gameObject.name == "MainPlayer"){
+			_enteredFlag = false;
+		}
 	}
 }
