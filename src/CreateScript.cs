@@ -282,7 +282,7 @@ public class CreateScript : MonoBehaviour
         {
             gameObject = (GameObject)UnityEngine.Object.Instantiate(MediumLevel[UnityEngine.Random.Range(0, MediumLevel.Length)], new Vector3(0f, 0f, 0f), Quaternion.Euler(0f, 0f, 0f));
         }
-        else if (mainScript.difficultyLevel == DifficultyLevel.MEDIUM)
+        else if (mainScript.difficultyLevel == DifficultyLevel.HARD)
         {
             gameObject = (GameObject)UnityEngine.Object.Instantiate(HardLevel[UnityEngine.Random.Range(0, HardLevel.Length)], new Vector3(0f, 0f, 0f), Quaternion.Euler(0f, 0f, 0f));
         }
