@@ -565,10 +565,16 @@ public class MainScript : MonoBehaviour {
 		if (playerState == powerUpState) {
 			
 			powerValue = 180;
+			CancelInvoke ("ResetToOriginal");
+			CancelInvoke ("DecreaseValueOne");
+			ChangeStateOne();
 			
 		} else if(playerStateTwo == powerUpState){
 			
 			powerValueTwo = 180;
+			CancelInvoke ("ResetToOriginalSecond");
+			CancelInvoke ("DecreaseValueTwo");
+			ChangeStateTwo();
 			
 		}
 		
