@@ -301,7 +301,7 @@ public class MainScript : MonoBehaviour {
 
 		}
 		if (distance < 1000) {
-			if (missionManagerRef.CurrentLevelNumber > 2) {
+			if (missionManagerRef.CurrentLevelNumber > 2 && missionManagerRef.CurrentLevelNumber <= 10) {
 
 				PowerUpFreq = 7;
 				difficultyLevel = DifficultyLevel.EASY_MEDIUM;
@@ -312,10 +312,10 @@ public class MainScript : MonoBehaviour {
 			}
 		}
 		if (distance >= 1000 && distance <= 7000) {
-			if (missionManagerRef.CurrentLevelNumber < 2) {
+			if (missionManagerRef.CurrentLevelNumber <= 2) {
 				PowerUpFreq = 10;
 				difficultyLevel = DifficultyLevel.EASY_MEDIUM;
-			} else if (missionManagerRef.CurrentLevelNumber > 2) {
+			} else if (missionManagerRef.CurrentLevelNumber > 2 && missionManagerRef.CurrentLevelNumber <= 10) {
 				PowerUpFreq = 6;
 				difficultyLevel = DifficultyLevel.MEDIUM;
 			} else if (missionManagerRef.CurrentLevelNumber > 10) {
@@ -327,7 +327,7 @@ public class MainScript : MonoBehaviour {
 			if (missionManagerRef.CurrentLevelNumber < 4) {
 				PowerUpFreq = 6;
 				difficultyLevel = DifficultyLevel.MEDIUM;
-			} else if (missionManagerRef.CurrentLevelNumber > 3) {
+			} else if (missionManagerRef.CurrentLevelNumber > 3 && missionManagerRef.CurrentLevelNumber <= 10) {
 				PowerUpFreq = 10;
 				difficultyLevel = DifficultyLevel.MEDIUM_HARD;
 			} else if (missionManagerRef.CurrentLevelNumber > 10) {

@@ -183,6 +183,28 @@ public class RunJobsTests : GameTest
 		Assert.All(pool._obstaclePoolArr.Skip(1), o => Assert.True(o.activeSelf));
 	}
 
+	[Fact]
+	public void EachLevelsRoadGetsHarderAtOneThousandAndSevenThousand()
+	{
+		Returning(("CurrentLevel", 11));
+		StartRun();
+		Do("run 20");
+		Assert.InRange(Score.distance, 1, 999);
+		Assert.Equal(DifficultyLevel.MEDIUM, MainScript.Instance.difficultyLevel);
+		Do("run 80");
+		Assert.InRange(Score.distance, 1000, 7000);
+		Assert.Equal(DifficultyLevel.MEDIUM_HARD, MainScript.Instance.difficultyLevel);
+		Do("run 520");
+		Assert.True(Score.distance > 7000);
+		Assert.Equal(DifficultyLevel.HARD, MainScript.Instance.difficultyLevel);
+		Assert.False(MainScript.Instance.IsLevelEasy);
+
+		Returning(("CurrentLevel", 2));
+		StartRun();
+		Do("run 100");
+		Assert.Equal(DifficultyLevel.EASY_MEDIUM, MainScript.Instance.difficultyLevel);
+	}
+
 	// Job 8.
 	[Fact]
 	public void SaveMeRevivesWhileRevivesLastAndItsTimerEndsInGameOver()
