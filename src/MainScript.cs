@@ -70,6 +70,7 @@ public class MainScript : MonoBehaviour {
 	private MissionManager missionManagerRef;
 
 	int tempDistance;
+	int distanceStage;
 
 	void Awake ()
 	{
@@ -300,7 +301,8 @@ public class MainScript : MonoBehaviour {
 			PowerUpFreq = 10;
 
 		}
-		if (distance < 1000) {
+		if (distance < 1000 && distanceStage < 1) {
+			distanceStage = 1;
 			if (missionManagerRef.CurrentLevelNumber > 2 && missionManagerRef.CurrentLevelNumber <= 10) {
 
 				PowerUpFreq = 7;
@@ -311,7 +313,8 @@ public class MainScript : MonoBehaviour {
 				difficultyLevel = DifficultyLevel.MEDIUM;
 			}
 		}
-		if (distance >= 1000 && distance <= 7000) {
+		if (distance >= 1000 && distance <= 7000 && distanceStage < 2) {
+			distanceStage = 2;
 			if (missionManagerRef.CurrentLevelNumber <= 2) {
 				PowerUpFreq = 10;
 				difficultyLevel = DifficultyLevel.EASY_MEDIUM;
@@ -323,7 +326,8 @@ public class MainScript : MonoBehaviour {
 				difficultyLevel = DifficultyLevel.MEDIUM_HARD;
 			}
 		}
-		if (distance > 7000) {
+		if (distance > 7000 && distanceStage < 3) {
+			distanceStage = 3;
 			if (missionManagerRef.CurrentLevelNumber < 4) {
 				PowerUpFreq = 6;
 				difficultyLevel = DifficultyLevel.MEDIUM;
