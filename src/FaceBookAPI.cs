@@ -107,7 +107,10 @@ public class FaceBookAPI : MonoBehaviour
 			}
 			}
 				} else {
-					
+				if(callback!=null){
+				callback(null);
+				callback=null;
+				}
 				}	
 			}
 	public void GetAlldata(Action<List<UserProperty>>callback=null)
@@ -133,6 +136,13 @@ public class FaceBookAPI : MonoBehaviour
 
 	private void GetUserFBDataCallBack (FBResult result)
 	{
+		if (result.Error != null) {
+			if(callback!=null){
+			callback(null);
+			callback=null;
+			}
+			return;
+		}
 		var _js = Json.Deserialize (result.Text) as Dictionary<string, object>;
 		Debug.Log ("DownloadUserFBData" + result.Text);
 			foreach (string _key in _js.Keys) 

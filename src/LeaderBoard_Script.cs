@@ -231,10 +231,15 @@ public class LeaderBoard_Script : MonoBehaviour {
 	}
 	/// <summary>
 	/// Callback from the social manager. Each entry becomes a row under RootGrid: child 0 is the
-	/// rank counting from 1, child 1 the name, child 2 the score and child 3 the picture.
+	/// rank counting from 1, child 1 the name, child 2 the score and child 3 the picture. A failed
+	/// login or request answers null, which brings the login panel back instead.
 	/// </summary>
 	void SetFriendsData(List<UserProperty> friendsdata){
 
+		if(friendsdata == null){
+			loginObj.SetActive(true);
+			return;
+		}
 		leaderboardObj.SetActive(true);
 
 		NGUIDebug.Log("Count"+friendsdata[0].name+string.Empty+friendsdata[0].score);

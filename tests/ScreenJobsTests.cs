@@ -246,6 +246,16 @@ public class ScreenJobsTests : GameTest
 		Do("send " + Menu + " HighScore_Clicked");
 		Assert.Equal("Ann", Text(Board + "/Friends/FriendsList/Me/Name"));
 		Assert.Equal(3, Rows(Board + "/Friends/FriendsList/Grid").Length);
+
+		// Started offline, Facebook is not set up: the board's request fails and the login panel comes back.
+		Assert.Equal(0, Host.Errors);
+		Host.Reset();
+		Do("net off");
+		Commands.Start();
+		Do("net on", "send " + Menu + " HighScore_Clicked");
+		Assert.True(Active(Board + "/Friends/FBLogin"));
+		Do("send " + Board + " OnFBLoginClicked");
+		Assert.Equal(3, Rows(Board + "/Friends/FriendsList/Grid").Length);
 	}
 
 	[Fact]
