@@ -242,7 +242,9 @@ public class LeaderBoard_Script : MonoBehaviour {
 		}
 		leaderboardObj.SetActive(true);
 
-		NGUIDebug.Log("Count"+friendsdata[0].name+string.Empty+friendsdata[0].score);
+		if(friendsdata.Count > 0){
+			NGUIDebug.Log("Count"+friendsdata[0].name+string.Empty+friendsdata[0].score);
+		}
 		GameObject listItem = null;
 		for(int i=0;i< FaceBookAPI.fbmanager.FriendScoreDataList.Count;i++){
 			listItem = NGUITools.AddChild(RootGrid,prefab);
@@ -252,7 +254,7 @@ public class LeaderBoard_Script : MonoBehaviour {
 			UILabel num = listItem.transform.GetChild(0).GetComponent<UILabel>();
 			num.text = (i+1).ToString();
 			UILabel name = listItem.transform.GetChild(1).GetComponent<UILabel>();
-			NGUIDebug.Log(friendsdata[i].name.Substring(0,2));
+			NGUIDebug.Log(friendsdata[i].name.Substring(0,System.Math.Min(2,friendsdata[i].name.Length)));
 			// Here names of 12 or more characters get cut, so a name of exactly 12 characters also
 			// gains "..", whereas SetUserData cuts only names over 12.
 			if(friendsdata[i].name.Length >= 12){

@@ -225,6 +225,15 @@ public class ScreenJobsTests : GameTest
 		Assert.False(Active(Board + "/Friends/FBLogin"));
 		Assert.Equal("Ann", Text(Board + "/Friends/FriendsList/Me/Name"));
 		Assert.Equal(new[] { "1 Dana Ruiz 450", "2 Bob Stone 300", "3 Cy 0" }, Rows(Board + "/Friends/FriendsList/Grid"));
+
+		// A player none of whose friends play has his own row alone.
+		Assert.Equal(0, Host.Errors);
+		File.WriteAllText(graph, "{\"me\":{\"id\":\"1\",\"name\":\"Ann Lee\",\"first_name\":\"Ann\"},\"friends\":[]}");
+		Host.Reset();
+		Commands.Start();
+		Do("send " + Menu + " HighScore_Clicked", "send " + Board + " OnFBLoginClicked");
+		Assert.Equal("Ann", Text(Board + "/Friends/FriendsList/Me/Name"));
+		Assert.Empty(Rows(Board + "/Friends/FriendsList/Grid"));
 	}
 
 	[Fact]
