@@ -135,9 +135,10 @@ public class LeaderBoard_Script : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// If already signed in, loads global data at once. If online but not signed in, it subscribes
-	/// to both authentication results before calling authenticate, so neither result is missed. If
-	/// offline, it shows the no-internet panel.
+	/// If already signed in, loads global data at once. If online but not signed in, it drops what an
+	/// earlier click still waiting subscribed and subscribes to both authentication results before
+	/// calling authenticate, so neither result is missed or handled twice. If offline, it shows the
+	/// no-internet panel.
 	/// </summary>
 	void OnGooglePlayClicked(){
 
@@ -146,6 +147,8 @@ public class LeaderBoard_Script : MonoBehaviour {
 		}
 		else if((Application.internetReachability)!= NetworkReachability.NotReachable)
 		{
+			GPGManager.authenticationSucceededEvent -= authenticationSucceededEvent;
+			GPGManager.authenticationFailedEvent -= authenticationFailedEvent;
 			GPGManager.authenticationSucceededEvent += authenticationSucceededEvent;
 			GPGManager.authenticationFailedEvent += authenticationFailedEvent;
 			PlayGameServices.authenticate();
@@ -157,8 +160,7 @@ public class LeaderBoard_Script : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Both handlers are unsubscribed first, so repeated clicks don't stack subscriptions and run
-	/// GetGlobalData more than once.
+	/// Both handlers are unsubscribed first, so the next click subscribes afresh.
 	/// </summary>
 	void authenticationSucceededEvent( string param )
 	{
@@ -212,6 +214,17 @@ public class LeaderBoard_Script : MonoBehaviour {
 	void OnBackButtonClicked(){
 		isGlobalDataRecieved = false;
 		Application.LoadLevel(1);
+	}
+
+	/// <summary>
+	/// Leaving reloads the scene: a sign-in or ranking still on its way must not reach this screen.
+	/// </summary>
+	void OnDestroy(){
+		GPGManager.authenticationSucceededEvent -= authenticationSucceededEvent;
+		GPGManager.authenticationFailedEvent -= authenticationFailedEvent;
+		if(GlobalDataAPI.globalmanager){
+			GlobalDataAPI.globalmanager.StopCoroutine("retrieveAndDisplayLeaderboard");
+		}
 	}
 
 	/// <summary>

@@ -307,6 +307,14 @@ public class ScreenJobsTests : GameTest
 		Do("send " + Board + " FBScore_ButtonClicked", "send " + Board + " GlobalScore_ButtonClicked");
 		Answered();
 		Assert.Equal(new[] { "1 Zed Ranker 5000" }, Rows(Board + "/Global/GlobalList/Grid"));
+
+		// Back before the ranking arrives: the answer reaches no screen, and the next visit asks again.
+		Do("send " + Board + " OnBackButtonClicked", "run 0.1", "send " + Menu + " HighScore_Clicked", "send " + Board + " GlobalScore_ButtonClicked");
+		Do("send " + Board + " OnBackButtonClicked", "run 0.1");
+		Answered();
+		Do("send " + Menu + " HighScore_Clicked", "send " + Board + " GlobalScore_ButtonClicked");
+		Answered();
+		Assert.Equal(new[] { "1 Zed Ranker 5000" }, Rows(Board + "/Global/GlobalList/Grid"));
 	}
 
 	[Fact]
