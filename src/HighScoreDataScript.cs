@@ -1,6 +1,7 @@
 /*
  * On fbHighScoreGO. GetBullsResultGameOver asks FaceBookAPI for the friends' scores (the player's
- * data first, then "me/friends?fields=scores") and keeps the list it answers, highest score first.
+ * data first, then "me/friends?fields=scores") and keeps the list it answers, highest score first;
+ * a failed request (null) keeps the list it had.
  */
 using UnityEngine;
 using System.Collections.Generic;
@@ -17,6 +18,7 @@ public class HighScoreDataScript : MonoBehaviour
 
 	void SetFriendsScores(List<UserProperty> friends)
 	{
+		if (friends == null) return; // a failed login or request keeps the list it had
 		FriendsScoreList = friends;
 		NGUIDebug.Log("Friends' scores: " + friends.Count);
 	}
