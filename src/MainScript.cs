@@ -636,7 +636,7 @@ public class MainScript : MonoBehaviour {
 				 CommonScriptRef.progressSliderUpdate(powerValue/180f);
 			}
 			if(playerState == PlayerState.Invincible) {
-				powerValue = powerValue - (180/CopterTime);
+				powerValue = powerValue - (180/InvincibleTime);
 				 CommonScriptRef.progressSliderUpdate(powerValue/180f);
 			}
 			if(playerState == PlayerState.DoubleScorer) {
