@@ -43,6 +43,7 @@ public class Game_Over_Click_Manager : MonoBehaviour
 	{
 		if(IsVisible)
 		{
+			IsVisible = false;
 			if(scoreval <= ScoreManagerRef.distance)
 			{
 				StartCoroutine(CountTo(ScoreManagerRef.distance, Score_Lbl_Over));
@@ -60,6 +61,7 @@ public class Game_Over_Click_Manager : MonoBehaviour
 	
 	IEnumerator CountTo (int targetScore, UILabel targetLabel)
 	{
+		int tempScore = 0;
 		while (tempScore < targetScore) {
 			tempScore++;
 			targetLabel.text = tempScore+"";
@@ -114,7 +116,6 @@ public class Game_Over_Click_Manager : MonoBehaviour
 	
 	public UILabel CoinLabel, ScoreLabel, bestScoreLabel;
 	public GameObject newHighScoreGO;
-	int tempScore;
 	
 	void Retry_Clicked()
 	{

@@ -258,7 +258,11 @@ public class RunJobsTests : GameTest
 		StartRun();
 		Do("touch Coins", "touch Coins", "touch Coins", "run 4");
 		LoseRun();
-		Do("run 3.5", "run 2");
+		Do("run 3.5");
+		int counted = int.Parse(Text("Anchor/Game_Over_HUD/Score"));
+		Do("run 0.02");
+		Assert.Equal(counted + 1, int.Parse(Text("Anchor/Game_Over_HUD/Score")));
+		Do("run 2");
 		Assert.Equal(Score.distance.ToString(), Text("Anchor/Game_Over_HUD/Score"));
 		Assert.Equal("3", Text("Anchor/Game_Over_HUD/RunCoins"));
 		Assert.Equal("3", Text("Anchor/Game_Over_HUD/Coins"));
