@@ -133,6 +133,7 @@ public class MissionManager : MonoBehaviour
 				SecondMissionLabel.text = "Collect 15 Gold Letters.   [b1d968] Done[-]";
 				ThirdMissionLabel.text = "Collect 15 King's Blings.   [b1d968] Done[-]";
 				MissionProgress.sliderValue = 1f;
+				MissionCount.text = " x21";
 				MissionPercentage.text = 100 + "% Done";
 				AllMissionDoneScreen.SetActive(true);
 			}
@@ -329,7 +330,7 @@ public class MissionManager : MonoBehaviour
 
 	public void CheckMission()
 	{
-		if (mainScript.gameType == GameType.NormalGame)
+		if (mainScript.gameType == GameType.NormalGame && CurrentLevelNumber < 20)
 		{
 			switch (CurrentLevelNumber)
 			{
@@ -541,7 +542,7 @@ public class MissionManager : MonoBehaviour
 					int dotIndex = labelText.IndexOf(".");
 					string missionText = labelText.Substring(0, dotIndex + 1);
 					FirstMissionLabel.text = missionText + "  [b1d968] Done[-]";
-					if (!PlayerPrefs.GetString("SecondSubmission").Equals("Completed"))
+					if (!PlayerPrefs.GetString("FirstSubmission").Equals("Completed"))
 					{
 						int subMissionCount = PlayerPrefs.GetInt("SubMissionCount") + 1;
 						PlayerPrefs.SetInt("SubMissionCount", subMissionCount);
@@ -1528,6 +1529,10 @@ public class MissionManager : MonoBehaviour
 		}
 		AdandIAPManager.manager.AddFlurryLog("ER - LevelUp " + (CurrentLevelNumber + 1));
 		InGameMissionCounter.GetComponent<Animation>().Play();
+		SecondMissionLabel.gameObject.SetActive(true);
+		ThirdMissionLabel.gameObject.SetActive(true);
+		Check2.gameObject.SetActive(true);
+		Check3.gameObject.SetActive(true);
 		ManageMission();
 	}
 
@@ -1590,6 +1595,7 @@ public class MissionManager : MonoBehaviour
 			break;
 		case 8:
 			ScoreManagerRef.CoinsCollected(300);
+			PlayerPrefs.SetInt("TotalRollDowns", 0);
 			PlayerPrefs.SetInt("TotalTshirtCount", 0);
 			break;
 		case 9:

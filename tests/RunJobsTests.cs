@@ -392,6 +392,11 @@ public class RunJobsTests : GameTest
 		Do("run 1.1");
 		Assert.NotNull(Find("Anchor/DailyMissionTokenHUD/MissionComplete"));
 
+		Returning(("CurrentLevel", 2), ("TotalMagnetCount", 2));
+		Assert.Equal(3, Missions.CurrentLevelNumber);
+		Assert.True(Missions.SecondMissionLabel.gameObject.activeSelf && Missions.Check2.gameObject.activeSelf);
+		Returning(("CurrentLevel", 8), ("TotalShoeCount", 6), ("TotalTshirtCount", 6), ("TotalRollDowns", 40));
+		Assert.Equal("Slide below 100 Obstacle. [b1d968]100 Left[-]", Missions.FirstMissionLabel.text);
 	}
 
 	[Fact]
