@@ -476,6 +476,7 @@ public static class Scene
 		hud.Game_Daily_Hud = dailyHud;
 		hud.Game_Rateit_Hud = rateHud;
 		hud.Leaderboard_Hud = leaderboardHud;
+		hud.Wheel_of_Fortune = Go("Wheel_Of_Fortune", anchor, false);
 
 		// Main menu.
 		Menu_Click_Manager menu = menuHud.AddComponent<Menu_Click_Manager>();

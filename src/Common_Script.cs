@@ -42,6 +42,7 @@ public class Common_Script : MonoBehaviour
 				PlayerPrefs.SetString ("DailyDate", System.DateTime.Now.Date.ToShortDateString ());
 		Game_Menu_HUD = transform.FindChild ("Game_Menu_HUD").gameObject;
 				Game_Play_HUD = transform.FindChild ("Game_Play_HUD").gameObject;
+				Wheel_Of_Fortune = transform.FindChild ("Wheel_Of_Fortune").gameObject;
 
 		if (!Menu_Click_Manager.isCashPlayStarted) {
 			Game_Menu_HUD.SetActive (true);

@@ -36,6 +36,17 @@ public class StartTests : GameTest
 	}
 
 	[Fact]
+	public void TheWinningScreensContinueHidesItAndShowsTheMenu()
+	{
+		GameObject winning = Get<Common_Script>("Anchor").WinningHUD;
+		Do("send Anchor/Game_Menu_HUD Play_Clicked");
+		winning.SetActive(true);
+		Do("send Anchor Continue", "run 0.1");
+		Assert.False(winning.activeSelf);
+		Assert.NotNull(Find("Anchor/Game_Menu_HUD"));
+	}
+
+	[Fact]
 	public void PlayBringsTheBullInThenRunsOverRoadMadeAhead()
 	{
 		Do("send Anchor/Game_Menu_HUD Play_Clicked");
