@@ -45,7 +45,7 @@ public class ManageDailyMissions : MonoBehaviour {
 
 		PrevText = PlayerPrefs.GetString("ChalangeString");
 
-			while (PrevText == newCrossID) {
+			while (PrevText == newCrossID && dailyChalangeText.Length > 1) {
 
 				newCrossID = dailyChalangeText [UnityEngine.Random.Range (0, dailyChalangeText.Length)];
 			}
