@@ -585,6 +585,7 @@ public static class Scene
 		shop.CoinTaglineLabel = Label(shop.Get_Coins_Panel, "CoinTagline");
 		shop.FaceBookLabel = Label(shop.Get_Coins_Panel, "FaceBookLabel");
 		shop.Facebook_BTN = Button(shop.Get_Coins_Panel, "FacebookLike").gameObject;
+		shop.Facebook_BTN.AddComponent<UISprite>();
 		shop.BtnVideoWatch = Button(shop.Get_Coins_Panel, "WatchVideo").gameObject;
 		shop.BtnLogOn = Button(shop.Get_Coins_Panel, "PartnerSite").gameObject;
 		shop.PileofCoins = Go("PileofCoins", shop.Get_Coins_Panel);

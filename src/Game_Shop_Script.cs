@@ -63,6 +63,7 @@ public class Game_Shop_Script : MonoBehaviour {
 	
 	void Awake () {
 		CurrentDate = DateTime.Now;
+		FaceBookSprite = Facebook_BTN.GetComponent<UISprite>();
 		NGUIDebug.Log ("check "+FaceBookSprite);
 		GameManagerGO = GameObject.Find("GameManager");
 		ScoreMangerRef = GameManagerGO.GetComponent<ScoreManager>();
@@ -74,6 +75,7 @@ public class Game_Shop_Script : MonoBehaviour {
 	public void CheckVideoAndYTubeButton()
 	{
 		Debug.Log ("DisableButtons");
+		CurrentDate = DateTime.Now;
 		//Check for Youtube Video Button
 		if (PlayerPrefs.GetString ("PreviousDateVideo") != string.Empty) {
 			PreviousDate = DateTime.Parse (PlayerPrefs.GetString ("PreviousDateVideo"));
@@ -594,6 +596,8 @@ public class Game_Shop_Script : MonoBehaviour {
 		if (Coins >= ReviveValue) {
 			PurchaseScriptRef.TotalSaveMe += 40;
 			PurchaseScriptRef.DeductCoins (ReviveValue);
+			if (PlayerPrefs.GetInt ("purchasepackofrings") == 0)
+				PlayGameServices.unlockAchievement(AchievementKey.CgkI2cz7qLIJEAIQCQ.ToString(), true);
 			PlayerPrefs.SetInt("purchasepackofrings",1);
 			Debug.Log (PurchaseScriptRef.TotalSaveMe);
 			AddFlurryLog ("Buy Pack of 40 Revives");
