@@ -564,7 +564,7 @@ public class MissionManager : MonoBehaviour
 					string missionText = labelText.Substring(0, dotIndex + 1);
 					FirstMissionLabel.text = missionText + " [b1d968]" + coinLeft + " Left[-]";
 				}
-				if (LetterLeft > 0 && PlayerPrefs.GetString("ThirdSubmission") == string.Empty)
+				if (LetterLeft > 0 && PlayerPrefs.GetString("SecondSubmission") == string.Empty)
 				{
 					LetterLeft -= ScoreManagerRef.TotalLetterCount;
 					string labelText = SecondMissionLabel.text;
