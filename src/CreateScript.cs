@@ -110,7 +110,7 @@ public class CreateScript : MonoBehaviour
     {
         _player = GameObject.FindWithTag("Player");
         currentPosition = _player.transform.position;
-        mainScript = base.gameObject.GetComponent<MainScript>();
+        mainScript = gameObject.GetComponent<MainScript>();
         NGUIDebug.Log("gameState" + mainScript.gameState);
         _environment = _Village;
         CashPlayPlatformId = UnityEngine.Random.Range(0, _environment.Length);

@@ -37,7 +37,7 @@ public class CurvePath : MonoBehaviour
     {
         // Every material is set to a zero offset so bending begins from a straight road.
         startDistance = 100f;
-        mainScript = base.gameObject.GetComponent<MainScript>();
+        mainScript = gameObject.GetComponent<MainScript>();
         Material[] mats = Mats;
         foreach (Material material in mats)
         {

@@ -28,7 +28,7 @@ public class CurvePathWithFade : MonoBehaviour
     private void Start()
     {
         _curveDir = CurveDir.Left;
-        mainScript = base.gameObject.GetComponent<MainScript>();
+        mainScript = gameObject.GetComponent<MainScript>();
         Material[] mats = Mats;
         foreach (Material material in mats)
         {

@@ -16,7 +16,7 @@ public class DeactivatePattern : MonoBehaviour
 
     private void Update()
     {
-        if (base.gameObject.transform.position.z < Camera.main.transform.position.z && isActivated)
+        if (gameObject.transform.position.z < Camera.main.transform.position.z && isActivated)
         {
             DeactivateParent();
             isActivated = false;
@@ -29,12 +29,12 @@ public class DeactivatePattern : MonoBehaviour
 
     private void DeactivateParent()
     {
-        base.transform.parent.gameObject.SetActive(false);
+        transform.parent.gameObject.SetActive(false);
     }
 
     private void OnDisable()
     {
-        base.transform.rotation = Quaternion.identity;
+        transform.rotation = Quaternion.identity;
     }
 
     private void OnEnable()

@@ -17,6 +17,6 @@ public class DeactiveObject : MonoBehaviour
 
     private void DeactiveMe()
     {
-        base.gameObject.SetActive(false);
+        gameObject.SetActive(false);
     }
 }

@@ -16,9 +16,9 @@ public class EnvironmentDestroyIntro : MonoBehaviour
         player = GameObject.Find("MainPlayer");
         while (true)
         {
-            if ((double)(player.transform.position.z - base.transform.position.z) > 20.0)
+            if ((double)(player.transform.position.z - transform.position.z) > 20.0)
             {
-                Object.Destroy(base.transform.root.gameObject);
+                Object.Destroy(transform.root.gameObject);
             }
             yield return new WaitForSeconds(0.1f);
         }

@@ -30,7 +30,7 @@ public class FeedBackScript : MonoBehaviour
     {
         if (Input.GetKeyDown(KeyCode.Escape))
         {
-            base.gameObject.SetActive(false);
+            gameObject.SetActive(false);
             Game_Setting_HUD.SetActive(true);
         }
     }
@@ -50,7 +50,7 @@ public class FeedBackScript : MonoBehaviour
                 AddFlurryLog("Feedback - Submit");
                 AdandIAPManager.manager.ShowEtceteraMessage("Submitted Succesfully", string.Empty, "OK");
                 Game_Setting_HUD.SetActive(true);
-                base.gameObject.SetActive(false);
+                gameObject.SetActive(false);
             }
             else
             {
@@ -60,7 +60,7 @@ public class FeedBackScript : MonoBehaviour
         else
         {
             Game_Setting_HUD.SetActive(true);
-            base.gameObject.SetActive(false);
+            gameObject.SetActive(false);
             AdandIAPManager.manager.ShowEtceteraMessage("Not Connected", "Network not available!", "OK");
         }
     }
@@ -70,7 +70,7 @@ public class FeedBackScript : MonoBehaviour
     /// </summary>
     private void OnLaterButtonClicked()
     {
-        base.gameObject.SetActive(false);
+        gameObject.SetActive(false);
     }
 
     /// <summary>
@@ -112,7 +112,7 @@ public class FeedBackScript : MonoBehaviour
     private void OnbackButtonClicked()
     {
         AddFlurryLog("Feedback - Later");
-        base.gameObject.SetActive(false);
+        gameObject.SetActive(false);
         Game_Setting_HUD.SetActive(true);
     }
 }

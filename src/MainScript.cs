@@ -601,30 +601,30 @@ public class MainScript : MonoBehaviour {
 	public void ChangeStateOne(){
 		if (playerState != PlayerState.Ordinary){
 			if(playerState == PlayerState.Magnetron ) {
-				base.Invoke ("ResetToOriginal",MagnetTime);
+				Invoke ("ResetToOriginal",MagnetTime);
 				powerValue = 180;
-				base.Invoke ("DecreaseValueOne",1.0f);
+				Invoke ("DecreaseValueOne",1.0f);
 				CommonScriptRef.showProgressPowerImage("Store Upgrade_IMG_king's Bling");
 			}
 			if(playerState == PlayerState.Invincible){
-				base.Invoke ("ResetToOriginal",InvincibleTime);
+				Invoke ("ResetToOriginal",InvincibleTime);
 				
 				powerValue =  180;
 				
-				base.Invoke ("DecreaseValueOne",1.0f);
+				Invoke ("DecreaseValueOne",1.0f);
 				
 				CommonScriptRef.showProgressPowerImage("Store Upgrade_IMG_Jacket");
 			}
 			if (playerState == PlayerState.PogoStick) {
-				base.Invoke ("ResetToOriginal",PogostickTime);
+				Invoke ("ResetToOriginal",PogostickTime);
 				powerValue = 180;
-			base.Invoke ("DecreaseValueOne",1.0f);
+			Invoke ("DecreaseValueOne",1.0f);
 				CommonScriptRef.showProgressPowerImage("Store Upgrade_IMG_Shoe");
 			}
 			if(playerState == PlayerState.DoubleScorer){
-				base.Invoke ("ResetToOriginal",ScoreMultiplierTime);
+				Invoke ("ResetToOriginal",ScoreMultiplierTime);
 				powerValue =  180;
-				base.Invoke ("DecreaseValueOne",1.0f);
+				Invoke ("DecreaseValueOne",1.0f);
 			}
 		}
 	}
@@ -646,7 +646,7 @@ public class MainScript : MonoBehaviour {
 				powerValue =  powerValue - (180/PogostickTime);
 				 CommonScriptRef.progressSliderUpdate(powerValue/180f);
 			}
-			base.Invoke ("DecreaseValueOne",1.0f);
+			Invoke ("DecreaseValueOne",1.0f);
 		}
 	}
 	
@@ -654,10 +654,10 @@ public class MainScript : MonoBehaviour {
 		
 		if (playerStateTwo != PlayerState.Ordinary){
 			if(playerStateTwo == PlayerState.Magnetron ) {
-				base.Invoke ("ResetToOriginalSecond",3 + (PurchaseScriptRef.GetMagnetTimeLevel() *3));
+				Invoke ("ResetToOriginalSecond",3 + (PurchaseScriptRef.GetMagnetTimeLevel() *3));
 
 				powerValueTwo =  180;
-				base.Invoke ("DecreaseValueTwo",1.0f);
+				Invoke ("DecreaseValueTwo",1.0f);
 			}
 			
 		}
@@ -671,7 +671,7 @@ public class MainScript : MonoBehaviour {
 			if(playerStateTwo == PlayerState.Magnetron) {
 				powerValueTwo =  powerValueTwo - (180/ (3 + (PurchaseScriptRef.GetMagnetTimeLevel()*3)));
 			}
-			base.Invoke ("DecreaseValueTwo",1.0f);
+			Invoke ("DecreaseValueTwo",1.0f);
 		}
 	}
 
