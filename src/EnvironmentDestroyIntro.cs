@@ -16,7 +16,7 @@ public class EnvironmentDestroyIntro : MonoBehaviour
         player = GameObject.Find("MainPlayer");
         while (true)
         {
-            if ((double)(player.transform.position.z - transform.position.z) > 20.0)
+            if (player.transform.position.z - transform.position.z > 20f)
             {
                 Object.Destroy(transform.root.gameObject);
             }

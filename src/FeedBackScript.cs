@@ -89,7 +89,7 @@ public class FeedBackScript : MonoBehaviour
     {
         // The bool conversion of a Unity object is false when the manager is missing or destroyed,
         // so logging is skipped.
-        if ((bool)AdandIAPManager.manager)
+        if (AdandIAPManager.manager)
         {
             AdandIAPManager.manager.AddFlurryLog(log);
         }

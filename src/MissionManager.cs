@@ -1478,7 +1478,7 @@ public class MissionManager : MonoBehaviour
 			}
 			MissionCount.text = "x" + (CurrentLevelNumber + 2);
 			MissionProgress.numberOfSteps = SubmissionCount + 1;
-			MissionProgress.sliderValue = (float)PlayerPrefs.GetInt("SubMissionCount") / (float)SubmissionCount;
+			MissionProgress.sliderValue = (float)PlayerPrefs.GetInt("SubMissionCount") / SubmissionCount;
 			MissionPercentage.text = Math.Round(MissionProgress.sliderValue, 2) * 100.0 + "% Done";
 			AllSubmissionComplete();
 		}
@@ -1538,7 +1538,7 @@ public class MissionManager : MonoBehaviour
 
 	private void AddFlurryLog(string log, Dictionary<string, string> parameters)
 	{
-		if ((bool)AdandIAPManager.manager)
+		if (AdandIAPManager.manager)
 		{
 			AdandIAPManager.manager.AddFlurryLogWithParameters(log, parameters);
 		}
