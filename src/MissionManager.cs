@@ -364,8 +364,7 @@ public class MissionManager : MonoBehaviour
 						PlayerPrefs.SetInt("SubMissionCount", subMissionCount);
 						Dictionary<string, string> properties = new Dictionary<string, string>();
 						properties.Add("Property", GameConstants.Gamecount.ToString());
-						Dictionary<string, string> parameters = properties;
-						AddFlurryLog("ER - Level 1 - Mission 1 - Achieved", parameters);
+						AddFlurryLog("ER - Level 1 - Mission 1 - Achieved", properties);
 					}
 					PlayerPrefs.SetString("FirstSubmission", "Completed");
 				}
@@ -382,8 +381,7 @@ public class MissionManager : MonoBehaviour
 						PlayerPrefs.SetInt("SubMissionCount", subMissionCount);
 						Dictionary<string, string> properties = new Dictionary<string, string>();
 						properties.Add("Property", GameConstants.Gamecount.ToString());
-						Dictionary<string, string> parameters = properties;
-						AddFlurryLog("ER - Level 1 - Mission 2 - Achieved", parameters);
+						AddFlurryLog("ER - Level 1 - Mission 2 - Achieved", properties);
 						ReportAchievement(AchievementKey.CgkI2cz7qLIJEAIQAQ.ToString(), 100f);
 					}
 					PlayerPrefs.SetString("SecondSubmission", "Completed");
@@ -419,8 +417,7 @@ public class MissionManager : MonoBehaviour
 						PlayerPrefs.SetInt("SubMissionCount", subMissionCount);
 						Dictionary<string, string> properties = new Dictionary<string, string>();
 						properties.Add("Property", GameConstants.Gamecount.ToString());
-						Dictionary<string, string> parameters = properties;
-						AddFlurryLog("ER - Level 2 - Mission 1 - Achieved", parameters);
+						AddFlurryLog("ER - Level 2 - Mission 1 - Achieved", properties);
 					}
 					PlayerPrefs.SetString("FirstSubmission", "Completed");
 				}
@@ -437,8 +434,7 @@ public class MissionManager : MonoBehaviour
 						PlayerPrefs.SetInt("SubMissionCount", subMissionCount);
 						Dictionary<string, string> properties = new Dictionary<string, string>();
 						properties.Add("Property", GameConstants.Gamecount.ToString());
-						Dictionary<string, string> parameters = properties;
-						AddFlurryLog("ER - Level 2 - Mission 2 - Achieved", parameters);
+						AddFlurryLog("ER - Level 2 - Mission 2 - Achieved", properties);
 					}
 					PlayerPrefs.SetString("SecondSubmission", "Completed");
 				}
@@ -466,8 +462,7 @@ public class MissionManager : MonoBehaviour
 						ReportAchievement(AchievementKey.CgkI2cz7qLIJEAIQAg.ToString(), 100f);
 						Dictionary<string, string> properties = new Dictionary<string, string>();
 						properties.Add("Property", GameConstants.Gamecount.ToString());
-						Dictionary<string, string> parameters = properties;
-						AddFlurryLog("ER - Level 3 - Mission 1 - Achieved", parameters);
+						AddFlurryLog("ER - Level 3 - Mission 1 - Achieved", properties);
 					}
 					PlayerPrefs.SetString("FirstSubmission", "Completed");
 				}
@@ -502,8 +497,7 @@ public class MissionManager : MonoBehaviour
 						int subMissionCount = PlayerPrefs.GetInt("SubMissionCount") + 1;
 						PlayerPrefs.SetInt("SubMissionCount", subMissionCount);
 						properties.Add("Property", GameConstants.Gamecount.ToString());
-						Dictionary<string, string> parameters = properties;
-						AddFlurryLog("ER - Level 4 - Mission 1 - Achieved", parameters);
+						AddFlurryLog("ER - Level 4 - Mission 1 - Achieved", properties);
 					}
 					PlayerPrefs.SetString("FirstSubmission", "Completed");
 				}
@@ -520,8 +514,7 @@ public class MissionManager : MonoBehaviour
 						PlayerPrefs.SetInt("SubMissionCount", subMissionCount);
 						Dictionary<string, string> properties = new Dictionary<string, string>();
 						properties.Add("Property", GameConstants.Gamecount.ToString());
-						Dictionary<string, string> parameters = properties;
-						AddFlurryLog("ER - Level 4 - Mission 2 - Achieved", parameters);
+						AddFlurryLog("ER - Level 4 - Mission 2 - Achieved", properties);
 					}
 					PlayerPrefs.SetString("SecondSubmission", "Completed");
 				}
@@ -548,8 +541,7 @@ public class MissionManager : MonoBehaviour
 						PlayerPrefs.SetInt("SubMissionCount", subMissionCount);
 						Dictionary<string, string> properties = new Dictionary<string, string>();
 						properties.Add("Property", GameConstants.Gamecount.ToString());
-						Dictionary<string, string> parameters = properties;
-						AddFlurryLog("ER - Level 5 - Mission 1 - Achieved", parameters);
+						AddFlurryLog("ER - Level 5 - Mission 1 - Achieved", properties);
 						ReportAchievement(AchievementKey.CgkI2cz7qLIJEAIQAw.ToString(), 100f);
 					}
 					PlayerPrefs.SetString("FirstSubmission", "Completed");
@@ -585,8 +577,7 @@ public class MissionManager : MonoBehaviour
 						PlayerPrefs.SetInt("SubMissionCount", subMissionCount);
 						Dictionary<string, string> properties = new Dictionary<string, string>();
 						properties.Add("Property", GameConstants.Gamecount.ToString());
-						Dictionary<string, string> parameters = properties;
-						AddFlurryLog("ER - Level 6 - Mission 1 - Achieved", parameters);
+						AddFlurryLog("ER - Level 6 - Mission 1 - Achieved", properties);
 					}
 					PlayerPrefs.SetString("FirstSubmission", "Completed");
 				}
@@ -603,8 +594,7 @@ public class MissionManager : MonoBehaviour
 						PlayerPrefs.SetInt("SubMissionCount", subMissionCount);
 						Dictionary<string, string> properties = new Dictionary<string, string>();
 						properties.Add("Property", GameConstants.Gamecount.ToString());
-						Dictionary<string, string> parameters = properties;
-						AddFlurryLog("ER - Level 6 - Mission 2 - Achieved", parameters);
+						AddFlurryLog("ER - Level 6 - Mission 2 - Achieved", properties);
 					}
 					PlayerPrefs.SetString("SecondSubmission", "Completed");
 				}
@@ -639,8 +629,7 @@ public class MissionManager : MonoBehaviour
 						PlayerPrefs.SetInt("SubMissionCount", subMissionCount);
 						Dictionary<string, string> properties = new Dictionary<string, string>();
 						properties.Add("Property", GameConstants.Gamecount.ToString());
-						Dictionary<string, string> parameters = properties;
-						AddFlurryLog("ER - Level 7 - Mission 1 - Achieved", parameters);
+						AddFlurryLog("ER - Level 7 - Mission 1 - Achieved", properties);
 					}
 					PlayerPrefs.SetString("FirstSubmission", "Completed");
 				}
@@ -657,8 +646,7 @@ public class MissionManager : MonoBehaviour
 						PlayerPrefs.SetInt("SubMissionCount", subMissionCount);
 						Dictionary<string, string> properties = new Dictionary<string, string>();
 						properties.Add("Property", GameConstants.Gamecount.ToString());
-						Dictionary<string, string> parameters = properties;
-						AddFlurryLog("ER - Level 7 - Mission 2 - Achieved", parameters);
+						AddFlurryLog("ER - Level 7 - Mission 2 - Achieved", properties);
 					}
 					PlayerPrefs.SetString("SecondSubmission", "Completed");
 				}
@@ -693,8 +681,7 @@ public class MissionManager : MonoBehaviour
 						PlayerPrefs.SetInt("SubMissionCount", subMissionCount);
 						Dictionary<string, string> properties = new Dictionary<string, string>();
 						properties.Add("Property", GameConstants.Gamecount.ToString());
-						Dictionary<string, string> parameters = properties;
-						AddFlurryLog("ER - Level 8 - Mission 1 - Achieved", parameters);
+						AddFlurryLog("ER - Level 8 - Mission 1 - Achieved", properties);
 					}
 					PlayerPrefs.SetString("FirstSubmission", "Completed");
 				}
@@ -711,8 +698,7 @@ public class MissionManager : MonoBehaviour
 						PlayerPrefs.SetInt("SubMissionCount", subMissionCount);
 						Dictionary<string, string> properties = new Dictionary<string, string>();
 						properties.Add("Property", GameConstants.Gamecount.ToString());
-						Dictionary<string, string> parameters = properties;
-						AddFlurryLog("ER - Level 8 - Mission 2 - Achieved", parameters);
+						AddFlurryLog("ER - Level 8 - Mission 2 - Achieved", properties);
 					}
 					PlayerPrefs.SetString("SecondSubmission", "Completed");
 				}
@@ -747,8 +733,7 @@ public class MissionManager : MonoBehaviour
 						PlayerPrefs.SetInt("SubMissionCount", subMissionCount);
 						Dictionary<string, string> properties = new Dictionary<string, string>();
 						properties.Add("Property", GameConstants.Gamecount.ToString());
-						Dictionary<string, string> parameters = properties;
-						AddFlurryLog("ER - Level 9 - Mission 1 - Achieved", parameters);
+						AddFlurryLog("ER - Level 9 - Mission 1 - Achieved", properties);
 					}
 					PlayerPrefs.SetString("FirstSubmission", "Completed");
 				}
@@ -765,8 +750,7 @@ public class MissionManager : MonoBehaviour
 						PlayerPrefs.SetInt("SubMissionCount", subMissionCount);
 						Dictionary<string, string> properties = new Dictionary<string, string>();
 						properties.Add("Property", GameConstants.Gamecount.ToString());
-						Dictionary<string, string> parameters = properties;
-						AddFlurryLog("ER - Level 9 - Mission 2 - Achieved", parameters);
+						AddFlurryLog("ER - Level 9 - Mission 2 - Achieved", properties);
 					}
 					PlayerPrefs.SetString("SecondSubmission", "Completed");
 				}
@@ -801,8 +785,7 @@ public class MissionManager : MonoBehaviour
 						PlayerPrefs.SetInt("SubMissionCount", subMissionCount);
 						Dictionary<string, string> properties = new Dictionary<string, string>();
 						properties.Add("Property", GameConstants.Gamecount.ToString());
-						Dictionary<string, string> parameters = properties;
-						AddFlurryLog("ER - Level 10 - Mission 1 - Achieved", parameters);
+						AddFlurryLog("ER - Level 10 - Mission 1 - Achieved", properties);
 					}
 					PlayerPrefs.SetString("FirstSubmission", "Completed");
 				}
@@ -820,8 +803,7 @@ public class MissionManager : MonoBehaviour
 						ReportAchievement(AchievementKey.CgkI2cz7qLIJEAIQBA.ToString(), 100f);
 						Dictionary<string, string> properties = new Dictionary<string, string>();
 						properties.Add("Property", GameConstants.Gamecount.ToString());
-						Dictionary<string, string> parameters = properties;
-						AddFlurryLog("ER - Level 10 - Mission 2 - Achieved", parameters);
+						AddFlurryLog("ER - Level 10 - Mission 2 - Achieved", properties);
 					}
 					PlayerPrefs.SetString("SecondSubmission", "Completed");
 				}
@@ -856,8 +838,7 @@ public class MissionManager : MonoBehaviour
 						PlayerPrefs.SetInt("SubMissionCount", subMissionCount);
 						Dictionary<string, string> properties = new Dictionary<string, string>();
 						properties.Add("Property", GameConstants.Gamecount.ToString());
-						Dictionary<string, string> parameters = properties;
-						AddFlurryLog("ER - Level 11 - Mission 1 - Achieved", parameters);
+						AddFlurryLog("ER - Level 11 - Mission 1 - Achieved", properties);
 					}
 					PlayerPrefs.SetString("FirstSubmission", "Completed");
 				}
@@ -874,8 +855,7 @@ public class MissionManager : MonoBehaviour
 						PlayerPrefs.SetInt("SubMissionCount", subMissionCount);
 						Dictionary<string, string> properties = new Dictionary<string, string>();
 						properties.Add("Property", GameConstants.Gamecount.ToString());
-						Dictionary<string, string> parameters = properties;
-						AddFlurryLog("ER - Level 11 - Mission 2 - Achieved", parameters);
+						AddFlurryLog("ER - Level 11 - Mission 2 - Achieved", properties);
 					}
 					PlayerPrefs.SetString("SecondSubmission", "Completed");
 				}
@@ -912,8 +892,7 @@ public class MissionManager : MonoBehaviour
 						PlayerPrefs.SetInt("SubMissionCount", subMissionCount);
 						Dictionary<string, string> properties = new Dictionary<string, string>();
 						properties.Add("Property", GameConstants.Gamecount.ToString());
-						Dictionary<string, string> parameters = properties;
-						AddFlurryLog("ER - Level 12 - Mission 1 - Achieved", parameters);
+						AddFlurryLog("ER - Level 12 - Mission 1 - Achieved", properties);
 					}
 					PlayerPrefs.SetString("FirstSubmission", "Completed");
 				}
@@ -930,8 +909,7 @@ public class MissionManager : MonoBehaviour
 						PlayerPrefs.SetInt("SubMissionCount", subMissionCount);
 						Dictionary<string, string> properties = new Dictionary<string, string>();
 						properties.Add("Property", GameConstants.Gamecount.ToString());
-						Dictionary<string, string> parameters = properties;
-						AddFlurryLog("ER - Level 12 - Mission 2 - Achieved", parameters);
+						AddFlurryLog("ER - Level 12 - Mission 2 - Achieved", properties);
 					}
 					PlayerPrefs.SetString("SecondSubmission", "Completed");
 				}
@@ -967,8 +945,7 @@ public class MissionManager : MonoBehaviour
 						PlayerPrefs.SetInt("SubMissionCount", subMissionCount);
 						Dictionary<string, string> properties = new Dictionary<string, string>();
 						properties.Add("Property", GameConstants.Gamecount.ToString());
-						Dictionary<string, string> parameters = properties;
-						AddFlurryLog("ER - Level 13 - Mission 1 - Achieved", parameters);
+						AddFlurryLog("ER - Level 13 - Mission 1 - Achieved", properties);
 					}
 					PlayerPrefs.SetString("FirstSubmission", "Completed");
 				}
@@ -986,8 +963,7 @@ public class MissionManager : MonoBehaviour
 						PlayerPrefs.SetInt("SubMissionCount", subMissionCount);
 						Dictionary<string, string> properties = new Dictionary<string, string>();
 						properties.Add("Property", GameConstants.Gamecount.ToString());
-						Dictionary<string, string> parameters = properties;
-						AddFlurryLog("ER - Level 13 - Mission 2 - Achieved", parameters);
+						AddFlurryLog("ER - Level 13 - Mission 2 - Achieved", properties);
 					}
 				}
 				break;
@@ -1022,8 +998,7 @@ public class MissionManager : MonoBehaviour
 						PlayerPrefs.SetInt("SubMissionCount", subMissionCount);
 						Dictionary<string, string> properties = new Dictionary<string, string>();
 						properties.Add("Property", GameConstants.Gamecount.ToString());
-						Dictionary<string, string> parameters = properties;
-						AddFlurryLog("ER - Level 14 - Mission 1 - Achieved", parameters);
+						AddFlurryLog("ER - Level 14 - Mission 1 - Achieved", properties);
 					}
 				}
 				if (ScoreManagerRef.TotalTshirtCount >= TshirtCount)
@@ -1040,8 +1015,7 @@ public class MissionManager : MonoBehaviour
 						PlayerPrefs.SetInt("SubMissionCount", subMissionCount);
 						Dictionary<string, string> properties = new Dictionary<string, string>();
 						properties.Add("Property", GameConstants.Gamecount.ToString());
-						Dictionary<string, string> parameters = properties;
-						AddFlurryLog("ER - Level 14 - Mission 2 - Achieved", parameters);
+						AddFlurryLog("ER - Level 14 - Mission 2 - Achieved", properties);
 					}
 				}
 				break;
@@ -1083,8 +1057,7 @@ public class MissionManager : MonoBehaviour
 						PlayerPrefs.SetInt("SubMissionCount", subMissionCount);
 						Dictionary<string, string> properties = new Dictionary<string, string>();
 						properties.Add("Property", GameConstants.Gamecount.ToString());
-						Dictionary<string, string> parameters = properties;
-						AddFlurryLog("ER - Level 15 - Mission 1 - Achieved", parameters);
+						AddFlurryLog("ER - Level 15 - Mission 1 - Achieved", properties);
 					}
 					PlayerPrefs.SetString("FirstSubmission", "Completed");
 				}
@@ -1101,8 +1074,7 @@ public class MissionManager : MonoBehaviour
 						PlayerPrefs.SetInt("SubMissionCount", subMissionCount);
 						Dictionary<string, string> properties = new Dictionary<string, string>();
 						properties.Add("Property", GameConstants.Gamecount.ToString());
-						Dictionary<string, string> parameters = properties;
-						AddFlurryLog("ER - Level 15 - Mission 2 - Achieved", parameters);
+						AddFlurryLog("ER - Level 15 - Mission 2 - Achieved", properties);
 					}
 					PlayerPrefs.SetString("SecondSubmission", "Completed");
 				}
@@ -1120,8 +1092,7 @@ public class MissionManager : MonoBehaviour
 						ReportAchievement(AchievementKey.CgkI2cz7qLIJEAIQBQ.ToString(), 100f);
 						Dictionary<string, string> properties = new Dictionary<string, string>();
 						properties.Add("Property", GameConstants.Gamecount.ToString());
-						Dictionary<string, string> parameters = properties;
-						AddFlurryLog("ER - Level 15 - Mission 3 - Achieved", parameters);
+						AddFlurryLog("ER - Level 15 - Mission 3 - Achieved", properties);
 					}
 					PlayerPrefs.SetString("ThirdSubmission", "Completed");
 				}
@@ -1164,8 +1135,7 @@ public class MissionManager : MonoBehaviour
 						PlayerPrefs.SetInt("SubMissionCount", subMissionCount);
 						Dictionary<string, string> properties = new Dictionary<string, string>();
 						properties.Add("Property", GameConstants.Gamecount.ToString());
-						Dictionary<string, string> parameters = properties;
-						AddFlurryLog("ER - Level 16 - Mission 1 - Achieved", parameters);
+						AddFlurryLog("ER - Level 16 - Mission 1 - Achieved", properties);
 					}
 					PlayerPrefs.SetString("FirstSubmission", "Completed");
 				}
@@ -1182,8 +1152,7 @@ public class MissionManager : MonoBehaviour
 						PlayerPrefs.SetInt("SubMissionCount", subMissionCount);
 						Dictionary<string, string> properties = new Dictionary<string, string>();
 						properties.Add("Property", GameConstants.Gamecount.ToString());
-						Dictionary<string, string> parameters = properties;
-						AddFlurryLog("ER - Level 16 - Mission 2 - Achieved", parameters);
+						AddFlurryLog("ER - Level 16 - Mission 2 - Achieved", properties);
 					}
 					PlayerPrefs.SetString("SecondSubmission", "Completed");
 				}
@@ -1200,8 +1169,7 @@ public class MissionManager : MonoBehaviour
 						PlayerPrefs.SetInt("SubMissionCount", subMissionCount);
 						Dictionary<string, string> properties = new Dictionary<string, string>();
 						properties.Add("Property", GameConstants.Gamecount.ToString());
-						Dictionary<string, string> parameters = properties;
-						AddFlurryLog("ER - Level 16 - Mission 3 - Achieved", parameters);
+						AddFlurryLog("ER - Level 16 - Mission 3 - Achieved", properties);
 					}
 					PlayerPrefs.SetString("ThirdSubmission", "Completed");
 				}
@@ -1236,8 +1204,7 @@ public class MissionManager : MonoBehaviour
 						PlayerPrefs.SetInt("SubMissionCount", subMissionCount);
 						Dictionary<string, string> properties = new Dictionary<string, string>();
 						properties.Add("Property", GameConstants.Gamecount.ToString());
-						Dictionary<string, string> parameters = properties;
-						AddFlurryLog("ER - Level 17 - Mission 1 - Achieved", parameters);
+						AddFlurryLog("ER - Level 17 - Mission 1 - Achieved", properties);
 					}
 					PlayerPrefs.SetString("FirstSubmission", "Completed");
 				}
@@ -1254,8 +1221,7 @@ public class MissionManager : MonoBehaviour
 						PlayerPrefs.SetInt("SubMissionCount", subMissionCount);
 						Dictionary<string, string> properties = new Dictionary<string, string>();
 						properties.Add("Property", GameConstants.Gamecount.ToString());
-						Dictionary<string, string> parameters = properties;
-						AddFlurryLog("ER - Level 17 - Mission 2 - Achieved", parameters);
+						AddFlurryLog("ER - Level 17 - Mission 2 - Achieved", properties);
 					}
 					PlayerPrefs.SetString("SecondSubmission", "Completed");
 				}
@@ -1290,8 +1256,7 @@ public class MissionManager : MonoBehaviour
 						PlayerPrefs.SetInt("SubMissionCount", subMissionCount);
 						Dictionary<string, string> properties = new Dictionary<string, string>();
 						properties.Add("Property", GameConstants.Gamecount.ToString());
-						Dictionary<string, string> parameters = properties;
-						AddFlurryLog("ER - Level 18 - Mission 1 - Achieved", parameters);
+						AddFlurryLog("ER - Level 18 - Mission 1 - Achieved", properties);
 					}
 					PlayerPrefs.SetString("FirstSubmission", "Completed");
 				}
@@ -1308,8 +1273,7 @@ public class MissionManager : MonoBehaviour
 						PlayerPrefs.SetInt("SubMissionCount", subMissionCount);
 						Dictionary<string, string> properties = new Dictionary<string, string>();
 						properties.Add("Property", GameConstants.Gamecount.ToString());
-						Dictionary<string, string> parameters = properties;
-						AddFlurryLog("ER - Level 18 - Mission 3 - Achieved", parameters);
+						AddFlurryLog("ER - Level 18 - Mission 3 - Achieved", properties);
 					}
 					PlayerPrefs.SetString("SecondSubmission", "Completed");
 				}
@@ -1352,8 +1316,7 @@ public class MissionManager : MonoBehaviour
 						PlayerPrefs.SetInt("SubMissionCount", subMissionCount);
 						Dictionary<string, string> properties = new Dictionary<string, string>();
 						properties.Add("Property", GameConstants.Gamecount.ToString());
-						Dictionary<string, string> parameters = properties;
-						AddFlurryLog("ER - Level 19 - Mission 1 - Achieved", parameters);
+						AddFlurryLog("ER - Level 19 - Mission 1 - Achieved", properties);
 					}
 					PlayerPrefs.SetString("FirstSubmission", "Completed");
 				}
@@ -1370,8 +1333,7 @@ public class MissionManager : MonoBehaviour
 						PlayerPrefs.SetInt("SubMissionCount", subMissionCount);
 						Dictionary<string, string> properties = new Dictionary<string, string>();
 						properties.Add("Property", GameConstants.Gamecount.ToString());
-						Dictionary<string, string> parameters = properties;
-						AddFlurryLog("ER - Level 19 - Mission 2 - Achieved", parameters);
+						AddFlurryLog("ER - Level 19 - Mission 2 - Achieved", properties);
 					}
 					PlayerPrefs.SetString("SecondSubmission", "Completed");
 				}
@@ -1389,8 +1351,7 @@ public class MissionManager : MonoBehaviour
 						ReportAchievement(AchievementKey.CgkI2cz7qLIJEAIQBg.ToString(), 100f);
 						Dictionary<string, string> properties = new Dictionary<string, string>();
 						properties.Add("Property", GameConstants.Gamecount.ToString());
-						Dictionary<string, string> parameters = properties;
-						AddFlurryLog("ER - Level 19 - Mission 3 - Achieved", parameters);
+						AddFlurryLog("ER - Level 19 - Mission 3 - Achieved", properties);
 					}
 					PlayerPrefs.SetString("ThirdSubmission", "Completed");
 				}
@@ -1433,8 +1394,7 @@ public class MissionManager : MonoBehaviour
 						PlayerPrefs.SetInt("SubMissionCount", subMissionCount);
 						Dictionary<string, string> properties = new Dictionary<string, string>();
 						properties.Add("Property", GameConstants.Gamecount.ToString());
-						Dictionary<string, string> parameters = properties;
-						AddFlurryLog("ER - Level 20 - Mission 1 - Achieved", parameters);
+						AddFlurryLog("ER - Level 20 - Mission 1 - Achieved", properties);
 					}
 					PlayerPrefs.SetString("FirstSubmission", "Completed");
 				}
@@ -1451,8 +1411,7 @@ public class MissionManager : MonoBehaviour
 						PlayerPrefs.SetInt("SubMissionCount", subMissionCount);
 						Dictionary<string, string> properties = new Dictionary<string, string>();
 						properties.Add("Property", GameConstants.Gamecount.ToString());
-						Dictionary<string, string> parameters = properties;
-						AddFlurryLog("ER - Level 20 - Mission 2 - Achieved", parameters);
+						AddFlurryLog("ER - Level 20 - Mission 2 - Achieved", properties);
 					}
 					PlayerPrefs.SetString("SecondSubmission", "Completed");
 				}
@@ -1469,8 +1428,7 @@ public class MissionManager : MonoBehaviour
 						PlayerPrefs.SetInt("SubMissionCount", subMissionCount);
 						Dictionary<string, string> properties = new Dictionary<string, string>();
 						properties.Add("Property", GameConstants.Gamecount.ToString());
-						Dictionary<string, string> parameters = properties;
-						AddFlurryLog("ER - Level 20 - Mission 3 - Achieved", parameters);
+						AddFlurryLog("ER - Level 20 - Mission 3 - Achieved", properties);
 					}
 					PlayerPrefs.SetString("ThirdSubmission", "Completed");
 				}
