@@ -38,8 +38,7 @@ public class CurvePath : MonoBehaviour
         // Every material is set to a zero offset so bending begins from a straight road.
         startDistance = 100f;
         mainScript = gameObject.GetComponent<MainScript>();
-        Material[] mats = Mats;
-        foreach (Material material in mats)
+        foreach (Material material in Mats)
         {
             material.SetVector("_QOffset", Offset);
         }
@@ -63,8 +62,7 @@ public class CurvePath : MonoBehaviour
                 // MoveTowards with Time.deltaTime moves the value by at most 1 unit per second.
                 // Reaching 40 from 0 would take 40 s, so a 6 s left phase ends near x=6.
                 Offset.x = Mathf.MoveTowards(Offset.x, 40f, Time.deltaTime);
-                Material[] mats = Mats;
-                foreach (Material material in mats)
+                foreach (Material material in Mats)
                 {
                     material.SetVector("_QOffset", Offset);
                     // Left bending sets _Dist to 50 and right bending sets it to 40; straight, up
@@ -77,11 +75,10 @@ public class CurvePath : MonoBehaviour
                 moveleft = false;
                 moveStraight = false;
                 Offset.x = Mathf.MoveTowards(Offset.x, -40f, Time.deltaTime);
-                Material[] mats2 = Mats;
-                foreach (Material material2 in mats2)
+                foreach (Material material in Mats)
                 {
-                    material2.SetVector("_QOffset", Offset);
-                    material2.SetFloat("_Dist", 40f);
+                    material.SetVector("_QOffset", Offset);
+                    material.SetFloat("_Dist", 40f);
                 }
             }
             else if (moveStraight)
@@ -89,10 +86,9 @@ public class CurvePath : MonoBehaviour
                 moveleft = false;
                 moveRight = false;
                 Offset.x = Mathf.MoveTowards(Offset.x, 0f, Time.deltaTime);
-                Material[] mats3 = Mats;
-                foreach (Material material3 in mats3)
+                foreach (Material material in Mats)
                 {
-                    material3.SetVector("_QOffset", Offset);
+                    material.SetVector("_QOffset", Offset);
                 }
             }
             else if (moveUp)
@@ -101,10 +97,9 @@ public class CurvePath : MonoBehaviour
                 moveleft = false;
                 moveRight = false;
                 Offset.y = Mathf.MoveTowards(Offset.y, 10f, Time.deltaTime);
-                Material[] mats4 = Mats;
-                foreach (Material material4 in mats4)
+                foreach (Material material in Mats)
                 {
-                    material4.SetVector("_QOffset", Offset);
+                    material.SetVector("_QOffset", Offset);
                 }
             }
             else if (moveDown)
@@ -113,10 +108,9 @@ public class CurvePath : MonoBehaviour
                 moveleft = false;
                 moveRight = false;
                 Offset.y = Mathf.MoveTowards(Offset.y, -10f, Time.deltaTime);
-                Material[] mats5 = Mats;
-                foreach (Material material5 in mats5)
+                foreach (Material material in Mats)
                 {
-                    material5.SetVector("_QOffset", Offset);
+                    material.SetVector("_QOffset", Offset);
                 }
             }
         }

@@ -29,8 +29,7 @@ public class CurvePathWithFade : MonoBehaviour
     {
         _curveDir = CurveDir.Left;
         mainScript = gameObject.GetComponent<MainScript>();
-        Material[] mats = Mats;
-        foreach (Material material in mats)
+        foreach (Material material in Mats)
         {
             material.SetVector("_FarCurve", new Vector4(40000f, 50000f, 45000f, 0f));
             // The components are written in 0 to 255 and divided by 255 to fit Unity's 0 to 1
@@ -46,14 +45,13 @@ public class CurvePathWithFade : MonoBehaviour
     /// </summary>
     private int GetRandomNumber()
     {
-        int num = 0;
-        num = UnityEngine.Random.Range(0, 6);
-        while (num == PreviousVal)
+        int number = UnityEngine.Random.Range(0, 6);
+        while (number == PreviousVal)
         {
-            num = UnityEngine.Random.Range(0, 6);
+            number = UnityEngine.Random.Range(0, 6);
         }
-        PreviousVal = num;
-        return num;
+        PreviousVal = number;
+        return number;
     }
 
     private void Update()
@@ -77,8 +75,7 @@ public class CurvePathWithFade : MonoBehaviour
                 // decimals.
                 Offset.y = (float)Math.Round(Mathf.MoveTowards(Offset.y, -80f, Time.deltaTime * 25f), 2);
                 Offset.x = (float)Math.Round(Mathf.MoveTowards(Offset.x, 60f, Time.deltaTime * 25f), 2);
-                Material[] mats = Mats;
-                foreach (Material material in mats)
+                foreach (Material material in Mats)
                 {
                     material.SetVector("_NearCurve", Offset);
                 }
@@ -88,20 +85,18 @@ public class CurvePathWithFade : MonoBehaviour
                 // Right mirrors Left on x, with a target of (-60, -80).
                 Offset.y = (float)Math.Round(Mathf.MoveTowards(Offset.y, -80f, Time.deltaTime * 25f), 2);
                 Offset.x = (float)Math.Round(Mathf.MoveTowards(Offset.x, -60f, Time.deltaTime * 25f), 2);
-                Material[] mats2 = Mats;
-                foreach (Material material2 in mats2)
+                foreach (Material material in Mats)
                 {
-                    material2.SetVector("_NearCurve", Offset);
+                    material.SetVector("_NearCurve", Offset);
                 }
             }
             else if (_curveDir == CurveDir.Straight)
             {
                 Offset.y = (float)Math.Round(Mathf.MoveTowards(Offset.y, 0f, Time.deltaTime * 25f), 2);
                 Offset.x = (float)Math.Round(Mathf.MoveTowards(Offset.x, 0f, Time.deltaTime * 25f), 2);
-                Material[] mats3 = Mats;
-                foreach (Material material3 in mats3)
+                foreach (Material material in Mats)
                 {
-                    material3.SetVector("_NearCurve", Offset);
+                    material.SetVector("_NearCurve", Offset);
                 }
             }
             else if (_curveDir == CurveDir.Down)
@@ -109,19 +104,17 @@ public class CurvePathWithFade : MonoBehaviour
                 // Down and Up change only y and leave x where the last direction put it; Up
                 // targets 97.
                 Offset.y = (float)Math.Round(Mathf.MoveTowards(Offset.y, -80f, Time.deltaTime * 25f), 2);
-                Material[] mats4 = Mats;
-                foreach (Material material4 in mats4)
+                foreach (Material material in Mats)
                 {
-                    material4.SetVector("_NearCurve", Offset);
+                    material.SetVector("_NearCurve", Offset);
                 }
             }
             else if (_curveDir == CurveDir.Up)
             {
                 Offset.y = (float)Math.Round(Mathf.MoveTowards(Offset.y, 97f, Time.deltaTime * 25f), 2);
-                Material[] mats5 = Mats;
-                foreach (Material material5 in mats5)
+                foreach (Material material in Mats)
                 {
-                    material5.SetVector("_NearCurve", Offset);
+                    material.SetVector("_NearCurve", Offset);
                 }
             }
         }
