@@ -100,7 +100,7 @@ public class CreateScript : MonoBehaviour
     /// <summary>
     /// Once cashPlayLevelId passes this value (16), each further layout raises the player's speed.
     /// </summary>
-    private int tempLevelIdx = 16;
+    private int speedUpLevelIdx = 16;
 
     /// <summary>
     /// Must run before createPlatForm, which reads mainScript. CashPlayPlatformId is drawn once
@@ -140,13 +140,13 @@ public class CreateScript : MonoBehaviour
     {
         if (Type.Equals("Jump"))
         {
-            GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(CoinPatterns[0], Pos, _Rotaion);
-            gameObject.transform.parent = GO;
+            GameObject coinPattern = (GameObject)UnityEngine.Object.Instantiate(CoinPatterns[0], Pos, _Rotaion);
+            coinPattern.transform.parent = GO;
         }
         else if (Type.Equals("Slide"))
         {
-            GameObject gameObject2 = (GameObject)UnityEngine.Object.Instantiate(CoinPatterns[1], Pos, _Rotaion);
-            gameObject2.transform.parent = GO;
+            GameObject coinPattern = (GameObject)UnityEngine.Object.Instantiate(CoinPatterns[1], Pos, _Rotaion);
+            coinPattern.transform.parent = GO;
         }
         else if (Type.Equals("PowerUp"))
         {
@@ -156,8 +156,8 @@ public class CreateScript : MonoBehaviour
         }
         else if (Type.Equals("HighCoin"))
         {
-            GameObject gameObject3 = (GameObject)UnityEngine.Object.Instantiate(CoinPatterns[2], Pos, _Rotaion);
-            gameObject3.transform.parent = GO;
+            GameObject coinPattern = (GameObject)UnityEngine.Object.Instantiate(CoinPatterns[2], Pos, _Rotaion);
+            coinPattern.transform.parent = GO;
         }
     }
 
@@ -171,18 +171,18 @@ public class CreateScript : MonoBehaviour
         {
             carIdx = 0;
         }
-        GameObject gameObject;
+        GameObject car;
         if (mainScript.gameType == GameType.ENDLESS)
         {
             // Endless mode picks a uniformly random car and leaves carIdx untouched.
-            gameObject = (GameObject)UnityEngine.Object.Instantiate(carPool[UnityEngine.Random.Range(0, carPool.Length)], Pos, _Rotaion);
+            car = (GameObject)UnityEngine.Object.Instantiate(carPool[UnityEngine.Random.Range(0, carPool.Length)], Pos, _Rotaion);
         }
         else
         {
-            gameObject = (GameObject)UnityEngine.Object.Instantiate(carPool[carIdx], Pos, _Rotaion);
+            car = (GameObject)UnityEngine.Object.Instantiate(carPool[carIdx], Pos, _Rotaion);
             carIdx++;
         }
-        gameObject.transform.parent = GO;
+        car.transform.parent = GO;
     }
 
     public void CreateDrum(Vector3 drumPos)
@@ -207,7 +207,7 @@ public class CreateScript : MonoBehaviour
 
     public void createPlatForm()
     {
-        GameObject gameObject = null;
+        GameObject platform = null;
         if (mainScript._World == World.Village || mainScript._World == World.CostalArea || mainScript._World == World.Jungle)
         {
             if (mainScript.gameType == GameType.ENDLESS)
@@ -218,12 +218,12 @@ public class CreateScript : MonoBehaviour
                 {
                     if (UnityEngine.Random.value < 0.5f)
                     {
-                        gameObject = (GameObject)UnityEngine.Object.Instantiate(_environment[0], currentPosition, Quaternion.identity);
+                        platform = (GameObject)UnityEngine.Object.Instantiate(_environment[0], currentPosition, Quaternion.identity);
                         LastPlatformID = 0;
                     }
                     else
                     {
-                        gameObject = (GameObject)UnityEngine.Object.Instantiate(_environment[1], currentPosition, Quaternion.identity);
+                        platform = (GameObject)UnityEngine.Object.Instantiate(_environment[1], currentPosition, Quaternion.identity);
                         LastPlatformID = 1;
                     }
                 }
@@ -238,14 +238,14 @@ public class CreateScript : MonoBehaviour
                         3,
                         4
                     });
-                    gameObject = (GameObject)UnityEngine.Object.Instantiate(_environment[platformId], currentPosition, Quaternion.identity);
+                    platform = (GameObject)UnityEngine.Object.Instantiate(_environment[platformId], currentPosition, Quaternion.identity);
                     LastPlatformID = platformId;
                 }
             }
             else
             {
                 // Non-endless games reuse the piece chosen in Start.
-                gameObject = (GameObject)UnityEngine.Object.Instantiate(_environment[CashPlayPlatformId], currentPosition, Quaternion.identity);
+                platform = (GameObject)UnityEngine.Object.Instantiate(_environment[CashPlayPlatformId], currentPosition, Quaternion.identity);
             }
         }
         // The step equals the 135-unit spacing MakePlatforms uses, so pieces stay flush end to
@@ -253,11 +253,11 @@ public class CreateScript : MonoBehaviour
         currentPosition += new Vector3(0f, 0f, 135f);
         if (mainScript.gameType == GameType.ENDLESS)
         {
-            LevelProgression(gameObject);
+            LevelProgression(platform);
         }
         else
         {
-            LevelProgression_cashPlay(gameObject);
+            LevelProgression_cashPlay(platform);
         }
     }
 
@@ -267,49 +267,49 @@ public class CreateScript : MonoBehaviour
     /// </summary>
     private void LevelProgression(GameObject TargetTrack)
     {
-        GameObject gameObject;
+        GameObject layout;
         if (mainScript.EnableTutoruial == 0 && TutIdx != 4)
         {
             // TutIdx++ returns the old value before increasing it, so tutorial layouts 0 to 3 are
             // placed in order on consecutive pieces.
-            gameObject = (GameObject)UnityEngine.Object.Instantiate(TutorialEnvironment[TutIdx++], new Vector3(0f, 0f, 0f), Quaternion.Euler(0f, 0f, 0f));
+            layout = (GameObject)UnityEngine.Object.Instantiate(TutorialEnvironment[TutIdx++], new Vector3(0f, 0f, 0f), Quaternion.Euler(0f, 0f, 0f));
         }
         else if (mainScript.difficultyLevel == DifficultyLevel.EASY)
         {
-            gameObject = (GameObject)UnityEngine.Object.Instantiate(EasyLevel[UnityEngine.Random.Range(0, EasyLevel.Length)], new Vector3(0f, 0f, 0f), Quaternion.Euler(0f, 0f, 0f));
+            layout = (GameObject)UnityEngine.Object.Instantiate(EasyLevel[UnityEngine.Random.Range(0, EasyLevel.Length)], new Vector3(0f, 0f, 0f), Quaternion.Euler(0f, 0f, 0f));
         }
         else if (mainScript.difficultyLevel == DifficultyLevel.MEDIUM)
         {
-            gameObject = (GameObject)UnityEngine.Object.Instantiate(MediumLevel[UnityEngine.Random.Range(0, MediumLevel.Length)], new Vector3(0f, 0f, 0f), Quaternion.Euler(0f, 0f, 0f));
+            layout = (GameObject)UnityEngine.Object.Instantiate(MediumLevel[UnityEngine.Random.Range(0, MediumLevel.Length)], new Vector3(0f, 0f, 0f), Quaternion.Euler(0f, 0f, 0f));
         }
         else if (mainScript.difficultyLevel == DifficultyLevel.HARD)
         {
-            gameObject = (GameObject)UnityEngine.Object.Instantiate(HardLevel[UnityEngine.Random.Range(0, HardLevel.Length)], new Vector3(0f, 0f, 0f), Quaternion.Euler(0f, 0f, 0f));
+            layout = (GameObject)UnityEngine.Object.Instantiate(HardLevel[UnityEngine.Random.Range(0, HardLevel.Length)], new Vector3(0f, 0f, 0f), Quaternion.Euler(0f, 0f, 0f));
         }
         else if (mainScript.difficultyLevel == DifficultyLevel.EASY_MEDIUM)
         {
             // EASY_MEDIUM gives an easy layout 40% of the time and a medium one otherwise.
             if (UnityEngine.Random.value < 0.4f)
             {
-                gameObject = (GameObject)UnityEngine.Object.Instantiate(EasyLevel[UnityEngine.Random.Range(0, EasyLevel.Length)], new Vector3(0f, 0f, 0f), Quaternion.Euler(0f, 0f, 0f));
+                layout = (GameObject)UnityEngine.Object.Instantiate(EasyLevel[UnityEngine.Random.Range(0, EasyLevel.Length)], new Vector3(0f, 0f, 0f), Quaternion.Euler(0f, 0f, 0f));
             }
             else
             {
-                gameObject = (GameObject)UnityEngine.Object.Instantiate(MediumLevel[UnityEngine.Random.Range(0, MediumLevel.Length)], new Vector3(0f, 0f, 0f), Quaternion.Euler(0f, 0f, 0f));
+                layout = (GameObject)UnityEngine.Object.Instantiate(MediumLevel[UnityEngine.Random.Range(0, MediumLevel.Length)], new Vector3(0f, 0f, 0f), Quaternion.Euler(0f, 0f, 0f));
             }
         }
         else if (UnityEngine.Random.value < 0.4f)
         {
-            gameObject = (GameObject)UnityEngine.Object.Instantiate(MediumLevel[UnityEngine.Random.Range(0, MediumLevel.Length)], new Vector3(0f, 0f, 0f), Quaternion.Euler(0f, 0f, 0f));
+            layout = (GameObject)UnityEngine.Object.Instantiate(MediumLevel[UnityEngine.Random.Range(0, MediumLevel.Length)], new Vector3(0f, 0f, 0f), Quaternion.Euler(0f, 0f, 0f));
         }
         else
         {
-            gameObject = (GameObject)UnityEngine.Object.Instantiate(HardLevel[UnityEngine.Random.Range(0, HardLevel.Length)], new Vector3(0f, 0f, 0f), Quaternion.Euler(0f, 0f, 0f));
+            layout = (GameObject)UnityEngine.Object.Instantiate(HardLevel[UnityEngine.Random.Range(0, HardLevel.Length)], new Vector3(0f, 0f, 0f), Quaternion.Euler(0f, 0f, 0f));
         }
         // Parent first, then set localPosition, so the offset (-0.6, 0, -45) is measured from the
         // piece rather than from the world.
-        gameObject.transform.parent = TargetTrack.transform;
-        gameObject.transform.localPosition = new Vector3(-0.6f, 0f, -45f);
+        layout.transform.parent = TargetTrack.transform;
+        layout.transform.localPosition = new Vector3(-0.6f, 0f, -45f);
     }
 
     /// <summary>
@@ -320,38 +320,35 @@ public class CreateScript : MonoBehaviour
     /// </summary>
     private void LevelProgression_cashPlay(GameObject TargetTrack)
     {
-        GameObject gameObject = null;
-        string text = null;
-        string text2 = null;
-        string text3 = null;
+        GameObject layout = null;
         Debug.Log(CPLevels.arrLevel.Length);
-        text = CPLevels.arrLevel[cashPlayLevelId];
-        text2 = text.Substring(0, text.IndexOf(" "));
-        text3 = text.Substring(text.IndexOf(" ") + 1, 1);
-        Debug.Log(text2 + "  " + text3);
-        switch (text2)
+        string level = CPLevels.arrLevel[cashPlayLevelId];
+        string difficulty = level.Substring(0, level.IndexOf(" "));
+        string layoutNumber = level.Substring(level.IndexOf(" ") + 1, 1);
+        Debug.Log(difficulty + "  " + layoutNumber);
+        switch (difficulty)
         {
             case "Easy":
             // SuperEasy entries draw from the same EasyLevel array as Easy.
             case "SuperEasy":
-                gameObject = (GameObject)UnityEngine.Object.Instantiate(EasyLevel[int.Parse(text3) - 1], new Vector3(0f, 0f, 0f), Quaternion.Euler(0f, 0f, 0f));
+                layout = (GameObject)UnityEngine.Object.Instantiate(EasyLevel[int.Parse(layoutNumber) - 1], new Vector3(0f, 0f, 0f), Quaternion.Euler(0f, 0f, 0f));
                 break;
             case "Medium":
-                gameObject = (GameObject)UnityEngine.Object.Instantiate(MediumLevel[int.Parse(text3) - 1], new Vector3(0f, 0f, 0f), Quaternion.Euler(0f, 0f, 0f));
+                layout = (GameObject)UnityEngine.Object.Instantiate(MediumLevel[int.Parse(layoutNumber) - 1], new Vector3(0f, 0f, 0f), Quaternion.Euler(0f, 0f, 0f));
                 break;
             case "Hard":
-                gameObject = (GameObject)UnityEngine.Object.Instantiate(HardLevel[int.Parse(text3) - 1], new Vector3(0f, 0f, 0f), Quaternion.Euler(0f, 0f, 0f));
+                layout = (GameObject)UnityEngine.Object.Instantiate(HardLevel[int.Parse(layoutNumber) - 1], new Vector3(0f, 0f, 0f), Quaternion.Euler(0f, 0f, 0f));
                 break;
         }
         cashPlayLevelId++;
-        gameObject.transform.parent = TargetTrack.transform;
+        layout.transform.parent = TargetTrack.transform;
         // Cash-play layouts sit at z offset 0 on the piece, while endless layouts sit at -45.
-        gameObject.transform.localPosition = new Vector3(-0.6f, 0f, 0f);
+        layout.transform.localPosition = new Vector3(-0.6f, 0f, 0f);
         // Speed ramps from the 17th layout onward, 1 unit per layout, and stops once it reaches
         // 32. For example, 30 becomes 31 and then 32, and stays there.
-        if (cashPlayLevelId > tempLevelIdx && MovementScriptRef.speed < 32f)
+        if (cashPlayLevelId > speedUpLevelIdx && MovementScriptRef.speed < 32f)
         {
-            text3 += 16;
+            layoutNumber += 16;
             MovementScriptRef.speed += 1f;
         }
         if (CPLevels.arrLevel.Length == cashPlayLevelId)
@@ -382,7 +379,6 @@ public class CreateScript : MonoBehaviour
     /// </summary>
     private int RandomPlatform(int[] arr)
     {
-        int num = UnityEngine.Random.Range(0, arr.Length);
-        return arr[num];
+        return arr[UnityEngine.Random.Range(0, arr.Length)];
     }
 }
