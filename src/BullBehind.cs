@@ -77,9 +77,6 @@ public class BullBehind : MonoBehaviour {
 
         if (mainScript.game_over)
         {
-            
-            Vector3 back = new Vector3(paparazziXPos, 0, player.transform.position.z-backOffset);
-
             ManageAnimations();
             BullTrans.parent.position = Vector3.Lerp(BullTrans.parent.position,new Vector3(player.transform.position.x, BullTrans.parent.position.y, player.transform.position.z-5), 1 * Time.deltaTime);
             if(toggle == false)

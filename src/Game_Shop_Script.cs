@@ -560,7 +560,7 @@ public class Game_Shop_Script : MonoBehaviour {
 		AddFlurryLog ("Get Pack of 10 Revives");
 		int ReviveValue;
 		if (DynamicTextAPI.tygagameplaypoints.pof_10revives == 0)
-			ReviveValue = int.Parse ("2000");
+			ReviveValue = 2000;
 		else
 			ReviveValue = DynamicTextAPI.tygagameplaypoints.pof_10revives;
 		int Coins = ScoreMangerRef.GetCoins ();
@@ -589,7 +589,7 @@ public class Game_Shop_Script : MonoBehaviour {
 		AddFlurryLog ("Get Pack of 40 Revives");
 		int ReviveValue;
 		if (DynamicTextAPI.tygagameplaypoints.pof_40revives == 0)
-			ReviveValue = int.Parse ("7000");
+			ReviveValue = 7000;
 		else
 			ReviveValue = DynamicTextAPI.tygagameplaypoints.pof_40revives;
 		int Coins = ScoreMangerRef.GetCoins ();
@@ -614,7 +614,7 @@ public class Game_Shop_Script : MonoBehaviour {
 		AddFlurryLog ("Get Pack of 80 Revives");
 		int ReviveValue;
 		if (DynamicTextAPI.tygagameplaypoints.pof_80revives == 0)
-			ReviveValue = int.Parse ("13000");
+			ReviveValue = 13000;
 		else 
 			ReviveValue = DynamicTextAPI.tygagameplaypoints.pof_80revives;
 		int Coins = ScoreMangerRef.GetCoins ();
@@ -637,7 +637,7 @@ public class Game_Shop_Script : MonoBehaviour {
 		AddFlurryLog ("Get Pack of 150 Revives");
 		int ReviveValue;
 		if (DynamicTextAPI.tygagameplaypoints.pof_150revives == 0)
-			ReviveValue = int.Parse ("25000");
+			ReviveValue = 25000;
 		else
 			ReviveValue = DynamicTextAPI.tygagameplaypoints.pof_150revives;
 		int Coins = ScoreMangerRef.GetCoins ();

@@ -13,9 +13,7 @@ public class ManageDailyMissions : MonoBehaviour {
 
 	void Awake() {
 
-		DateTime d = System.DateTime.Now;
-
-		string strDate = d.Date.ToString ();
+		string strDate = System.DateTime.Now.Date.ToString ();
 
 		if (PlayerPrefs.GetString ("date") != strDate)
 		{	

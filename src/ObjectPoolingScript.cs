@@ -52,9 +52,6 @@ public class ObjectPoolingScript : MonoBehaviour
 
 	public GameObject GetPowerUp()
 	{
-		int val=-1;
-
-		val = Random.Range (0, _powerUpsPoolArr.Length);
-		return _powerUpsPoolArr[val];
+		return _powerUpsPoolArr[Random.Range (0, _powerUpsPoolArr.Length)];
 	}
 }

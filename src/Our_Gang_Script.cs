@@ -324,7 +324,6 @@ public class Our_Gang_Script : MonoBehaviour
 									MidElement2.transform.GetChild(2).gameObject.SetActive(true);
 						}
 						PlayerPrefs.SetInt ("SelCharacter", 1);
-						int ids = 0;
 						if (PlayerPrefs.GetInt ("Jane") == 1) {
 								JaneLabel.text = "SELECT";
 								JaneColor.spriteName = "Chracter_BTN_Yellow";

@@ -18,19 +18,14 @@ public class TutorialScript : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-        // GetComponents returns a new array that replaces this one, so its length is the number of
-        // UITweener components on the arrow; the Deactive methods read indices 0 and 1 and need at
-        // least two.
-        TopArrowTweener = new UITweener[2];
+        // Each array holds the UITweener components on its arrow; the Deactive methods read indices
+        // 0 and 1 and need at least two.
         TopArrowTweener = TopArrow.GetComponents<UITweener>();
 
-        BottomArrowTweener = new UITweener[2];
         BottomArrowTweener = BottomArrow.GetComponents<UITweener>();
 
-        LeftArrowTweener = new UITweener[2];
         LeftArrowTweener = LeftArrow.GetComponents<UITweener>();
 
-        RightArrowTweener = new UITweener[2];
         RightArrowTweener = RightArrow.GetComponents<UITweener>();
 	}
 	
