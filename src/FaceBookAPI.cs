@@ -143,34 +143,34 @@ public class FaceBookAPI : MonoBehaviour
 			}
 			return;
 		}
-		var _js = Json.Deserialize (result.Text) as Dictionary<string, object>;
+		var profile = Json.Deserialize (result.Text) as Dictionary<string, object>;
 		Debug.Log ("DownloadUserFBData" + result.Text);
-			foreach (string _key in _js.Keys) 
+			foreach (string _key in profile.Keys) 
 			{
 					if (_key.Equals ("first_name")) 
 					{
-						GameConstants.Name = (string)_js [_key];
+						GameConstants.Name = (string)profile [_key];
 				}
 					if(_key.Equals("id"))
 					{
-					 GameConstants.Fb_id = (string)_js [_key];
+					 GameConstants.Fb_id = (string)profile [_key];
 					}
 					if(_key.Equals("email"))
 					{
-						GameConstants.Email = (string)_js [_key];
+						GameConstants.Email = (string)profile [_key];
 					}
 					if (_key.Equals ("picture")) 
 					{
-					var	templst_f =  _js [_key] as Dictionary<string,object>;
+					var	picture =  profile [_key] as Dictionary<string,object>;
 
-					var _primaryjson = templst_f ["data"] as Dictionary<string, object>;
+					var pictureData = picture ["data"] as Dictionary<string, object>;
 					
-					foreach (string _keyChild in _primaryjson.Keys)
+					foreach (string _keyChild in pictureData.Keys)
 					{
 						if (_keyChild.Equals ("url")) 
 						{
-							GameConstants.Picture = _primaryjson [_keyChild].ToString ();
-							Debug.Log("url "+_primaryjson [_keyChild].ToString ());
+							GameConstants.Picture = pictureData [_keyChild].ToString ();
+							Debug.Log("url "+pictureData [_keyChild].ToString ());
 						}
 					}
 

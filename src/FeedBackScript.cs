@@ -78,10 +78,10 @@ public class FeedBackScript : MonoBehaviour
     /// </summary>
     public void sendfeedback(string feedback, string gameid)
     {
-        WWWForm wWWForm = new WWWForm();
-        wWWForm.AddField("game_id", gameid);
-        wWWForm.AddField("feedback", feedback);
-        WWW www = new WWW(uploadurl, wWWForm);
+        WWWForm form = new WWWForm();
+        form.AddField("game_id", gameid);
+        form.AddField("feedback", feedback);
+        WWW www = new WWW(uploadurl, form);
         StartCoroutine(startupdating(www));
     }
 

@@ -80,17 +80,17 @@ public class GlobalDataAPI : MonoBehaviour
 		for(int i=0; i<j.Count; i++)
 		{
 			JSONObject d = j [i];
-			UserData rate =new UserData();
+			UserData user =new UserData();
 			
 			for(int p=0; p<d.Count; p++)
 			{
-				rate.rank=d[0].str;
-				rate.playerid=d[1].str;
-				rate.name=d[2].str;
-				rate.score=d[3].str;
+				user.rank=d[0].str;
+				user.playerid=d[1].str;
+				user.name=d[2].str;
+				user.score=d[3].str;
 			}
 			
-			users.Add(rate);
+			users.Add(user);
 			}
 		
 		if(callback != null && users.Count > 0)

@@ -264,8 +264,8 @@ public class LeaderBoard_Script : MonoBehaviour {
 			listItem.name = i.ToString();
 			// Repositioning after each AddChild keeps the grid laid out as rows are appended.
 			RootGrid.GetComponent<UIGrid>().Reposition();
-			UILabel num = listItem.transform.GetChild(0).GetComponent<UILabel>();
-			num.text = (i+1).ToString();
+			UILabel rank = listItem.transform.GetChild(0).GetComponent<UILabel>();
+			rank.text = (i+1).ToString();
 			UILabel name = listItem.transform.GetChild(1).GetComponent<UILabel>();
 			NGUIDebug.Log(friendsdata[i].name.Substring(0,System.Math.Min(2,friendsdata[i].name.Length)));
 			// Here names of 12 or more characters get cut, so a name of exactly 12 characters also
@@ -416,8 +416,8 @@ public class LeaderBoard_Script : MonoBehaviour {
 			listItem = NGUITools.AddChild(GlobalRootGrid,globalPrefab);
 			listItem.name = i.ToString();
 			GlobalRootGrid.GetComponent<UIGrid>().Reposition();
-			UILabel num = listItem.transform.GetChild(0).GetComponent<UILabel>();
-			num.text = (i+1).ToString();
+			UILabel rank = listItem.transform.GetChild(0).GetComponent<UILabel>();
+			rank.text = (i+1).ToString();
 			UILabel name = listItem.transform.GetChild(1).GetComponent<UILabel>();
 			if(globaldata[i].name.Length >= 12){
 				name.text = globaldata[i].name.Substring(0,12)+"..";

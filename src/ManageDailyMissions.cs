@@ -39,17 +39,17 @@ public class ManageDailyMissions : MonoBehaviour {
 
 	string GetRandomDailyText() {
 
-		string newCrossID = dailyChalangeText [UnityEngine.Random.Range (0, dailyChalangeText.Length)];
+		string newText = dailyChalangeText [UnityEngine.Random.Range (0, dailyChalangeText.Length)];
 
 		PrevText = PlayerPrefs.GetString("ChalangeString");
 
-			while (PrevText == newCrossID && dailyChalangeText.Length > 1) {
+			while (PrevText == newText && dailyChalangeText.Length > 1) {
 
-				newCrossID = dailyChalangeText [UnityEngine.Random.Range (0, dailyChalangeText.Length)];
+				newText = dailyChalangeText [UnityEngine.Random.Range (0, dailyChalangeText.Length)];
 			}
 			
-			PrevText = newCrossID;
-			return newCrossID;
+			PrevText = newText;
+			return newText;
 
 	}
 

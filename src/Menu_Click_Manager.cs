@@ -248,9 +248,9 @@ public class Menu_Click_Manager : MonoBehaviour {
 
 	void HighScore_Clicked () {
 		Debug.Log("Highscore");
-		Dictionary<string, string> articleParams = new Dictionary<string, string> ();
-		articleParams.Add ("Source", "Level Start Screen");
-		AddFlurryLog("ER - Leaderboard",articleParams);
+		Dictionary<string, string> logParam = new Dictionary<string, string> ();
+		logParam.Add ("Source", "Level Start Screen");
+		AddFlurryLog("ER - Leaderboard",logParam);
 		HighScore_HUD.gameObject.SetActive(true);
 	}
 
@@ -268,16 +268,16 @@ public class Menu_Click_Manager : MonoBehaviour {
 	}
 
 	void Setting_Clicked () {
-		Dictionary<string, string> articleParams = new Dictionary<string, string> ();
-		articleParams.Add ("Source", "Level Start Screen");
-		AddFlurryLog("ER - Setting",articleParams);
+		Dictionary<string, string> logParam = new Dictionary<string, string> ();
+		logParam.Add ("Source", "Level Start Screen");
+		AddFlurryLog("ER - Setting",logParam);
 		Setting_HUD.gameObject.SetActive(true);
 		gameObject.SetActive(false);
 	}
 	void Mission_Clicked () {
-		Dictionary<string, string> articleParams = new Dictionary<string, string> ();
-		articleParams.Add ("Source", "Intro Screen");
-		AddFlurryLog("Open Mission",articleParams);
+		Dictionary<string, string> logParam = new Dictionary<string, string> ();
+		logParam.Add ("Source", "Intro Screen");
+		AddFlurryLog("Open Mission",logParam);
 
 		Game_Pause_Click_Manager.isClickedfromMainMenu = true;
 		GamePauseHUD.SetActive (true);

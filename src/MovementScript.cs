@@ -67,7 +67,7 @@ public class MovementScript : MonoBehaviour
 
     private SmoothFollow2CS smoothFollow2CS;
 
-    private Vector3 x = Vector3.zero;
+    private Vector3 laneChangeVelocity = Vector3.zero;
     private ScoreManager scoreManager;
     private float SwipeSpeed = 5;
     private PurchaseStoreScript purchaseStoreScriptRef;
@@ -441,7 +441,7 @@ public class MovementScript : MonoBehaviour
             }
         }
 
-        myTransform.position = Vector3.SmoothDamp(myTransform.position, new Vector3(_changePlayerPosX[playerLane], myTransform.position.y, myTransform.position.z), ref x, SwipeSpeed * Time.deltaTime);
+        myTransform.position = Vector3.SmoothDamp(myTransform.position, new Vector3(_changePlayerPosX[playerLane], myTransform.position.y, myTransform.position.z), ref laneChangeVelocity, SwipeSpeed * Time.deltaTime);
     }
    
     private void UseCharacterController()

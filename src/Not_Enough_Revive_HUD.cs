@@ -9,9 +9,9 @@ public class Not_Enough_Revive_HUD : MonoBehaviour {
 
 	void Get_Here_Clicked () {
 
-		Dictionary<string, string> articleParams = new Dictionary<string, string> ();				    
-		articleParams.Add ("Source", "Free Revive Screen");
-		AdandIAPManager.manager.AddFlurryLogWithParameters("ER - Open Store", articleParams);
+		Dictionary<string, string> logParam = new Dictionary<string, string> ();				    
+		logParam.Add ("Source", "Free Revive Screen");
+		AdandIAPManager.manager.AddFlurryLogWithParameters("ER - Open Store", logParam);
 		GameShop_HUD.SetActive(true);
 		gameshopScript.Starters_Btn_Click();
 		Not_EnoughCoins_HUD.SetActive(false);
