@@ -1,6 +1,6 @@
-// The rules the jobs rest on, through the game's own classes on the scene's GameManager:
-// ScoreManager's best score and counters, MissionManager's resets (coins and health bars are jobs 5 and 7),
-// PurchaseStoreScript's guard on upgrades (the shop's job 14 buys them), and SimpleJSON's array (job 28).
+// The rules the game rests on, through its own classes on the scene's GameManager:
+// ScoreManager's best score and counters, MissionManager's resets (coins and health bars are tested in a run),
+// PurchaseStoreScript's guard on upgrades (the shop buys them), and SimpleJSON's array.
 using System.IO;
 using SimpleJSON;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Jobs 3 to 13 and 25 to 27: what happens during a run, played through the example's typed commands.
+// What happens during a run, and the road, music and props around it, played through the example's typed commands.
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -24,7 +24,6 @@ public class RunJobsTests : GameTest
 	/// <summary>Two obstacles, then the hit that ends the run; Save Me opens three seconds later.</summary>
 	static void LoseRun() => Do("touch Obstacle", "touch Obstacle", "hit Obstacle", "run 3.1");
 
-	// Job 3.
 	[Fact]
 	public void SwipesChangeLaneJumpAndRollOnceTheTutorialAllowsThem()
 	{
@@ -43,7 +42,6 @@ public class RunJobsTests : GameTest
 		Assert.Equal(PlayerAnimation.Roll, Player.playerAnimation);
 	}
 
-	// Job 4.
 	[Fact]
 	public void TutorialContactsShowArrowsAndAllowMovesAndTutCompleteEndsIt()
 	{
@@ -72,7 +70,6 @@ public class RunJobsTests : GameTest
 		Assert.Equal(Vector3.zero, Find("Anchor/Game_Play_HUD/CompleteLabel").transform.localScale);
 	}
 
-	// Job 5.
 	[Fact]
 	public void CoinsAddToTheRunTheWalletAndTheMissionAndTheMagnetPullsThem()
 	{
@@ -92,7 +89,6 @@ public class RunJobsTests : GameTest
 		Assert.Contains(GameObject.FindGameObjectsWithTag("CoinPat"), c => Vector3.Distance(c.transform.position, player) < 10f);
 	}
 
-	// Job 6.
 	[Theory]
 	[InlineData("Magnet", "MAGNET", PlayerState.Magnetron, "Store Upgrade_IMG_king's Bling")]
 	[InlineData("PogoStick", "PogoStick", PlayerState.PogoStick, "Store Upgrade_IMG_Shoe")]
@@ -116,7 +112,6 @@ public class RunJobsTests : GameTest
 		Assert.False(Player.IsSuperSneaker);
 	}
 
-	// Job 7.
 	[Fact]
 	public void ObstacleContactsCostHealthBarsAndTheLastHitEndsTheRun()
 	{
@@ -205,7 +200,6 @@ public class RunJobsTests : GameTest
 		Assert.Equal(DifficultyLevel.EASY_MEDIUM, MainScript.Instance.difficultyLevel);
 	}
 
-	// Job 8.
 	[Fact]
 	public void SaveMeRevivesWhileRevivesLastAndItsTimerEndsInGameOver()
 	{
@@ -250,7 +244,6 @@ public class RunJobsTests : GameTest
 		Assert.Null(Find("Anchor/Game_shop_HUD/Power_Up_Panel"));
 	}
 
-	// Job 9.
 	[Fact]
 	public void GameOverCountsToTheRunsDistanceAndCoinsAndRetryStartsARunAtOnce()
 	{
@@ -317,7 +310,6 @@ public class RunJobsTests : GameTest
 		Assert.NotNull(Find(screen));
 	}
 
-	// Job 10.
 	[Fact]
 	public void PauseStopsTheRunAndResumeRetryAndHomeLeaveIt()
 	{
@@ -354,7 +346,6 @@ public class RunJobsTests : GameTest
 		Assert.NotNull(Find("Anchor/Game_Menu_HUD"));
 	}
 
-	// Job 11.
 	[Fact]
 	public void HeadStartPickerTakesOneChoiceInItsWindowAndItemsSpendTheirCounts()
 	{
@@ -371,7 +362,6 @@ public class RunJobsTests : GameTest
 		Assert.Equal(HeadStart.Airdrop, MainScript.Instance._HeadStart);
 	}
 
-	// Job 12.
 	[Fact]
 	public void CompletingTheSubMissionsPaysTheRewardAndMovesToTheNextLevel()
 	{
@@ -427,7 +417,6 @@ public class RunJobsTests : GameTest
 		Assert.True(Missions.AllMissionDoneScreen.activeSelf);
 	}
 
-	// Job 13.
 	[Fact]
 	public void DailyLetterIsPlacedAheadAndCollectedAndTheDailyScreenShowsTheWord()
 	{
@@ -463,7 +452,6 @@ public class RunJobsTests : GameTest
 		Assert.Null(Find("Pool/DailyChallengeLetter"));
 	}
 
-	// Job 25.
 	[Fact]
 	public void CurvePathBendsTheRoadOnItsTimerAndTheFadeSetsItsShaderValues()
 	{
@@ -488,7 +476,6 @@ public class RunJobsTests : GameTest
 		Assert.Equal(40f, road.GetFloat("_Dist"));
 	}
 
-	// Job 26.
 	[Fact]
 	public void MusicFollowsMenuAndRunAndTheSoundSettingMutesEffects()
 	{
@@ -509,7 +496,6 @@ public class RunJobsTests : GameTest
 		Assert.Equal("Play GameMusic", Host.Log.Last(line => line.StartsWith("Play ")));
 	}
 
-	// Job 27.
 	[Fact]
 	public void PropsDriveSpinHideBreakAnimateAndSwitchThemselvesOff()
 	{

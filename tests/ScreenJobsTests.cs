@@ -1,4 +1,4 @@
-// Jobs 14 to 24 and 29: the shop, characters, leaderboards, achievements, feedback, settings and device check,
+// The shop, characters, leaderboards, achievements, feedback, settings and device check,
 // played through the example's typed commands; where a job talks to the game's server, the score server
 // stand-in runs on a free loopback port and WWW is pointed at it.
 using System;

@@ -1,4 +1,4 @@
-// Jobs 1 and 2: the game starts to its menu, and Play sends the bull in and starts a run.
+// The game starts to its menu, and Play sends the bull in and starts a run.
 using System;
 using System.Linq;
 using UnityEngine;
